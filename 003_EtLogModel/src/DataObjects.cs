@@ -1,0 +1,58 @@
+using System;
+using System.Data.Entity;
+using System.Data.Entity.Infrastructure;
+using System.Linq;
+using NorveNex;
+
+namespace EtLogModel
+{
+    public static class DataObjects
+    {
+        public static EtLogEntities DbContext = new EtLogEntities();
+        
+        /// <summary>
+        /// Reverts unsaved edits to tracked entities of type T in the shared context and returns
+        /// true if any entry changed state. Exceptions are logged and reported as false.
+        /// </summary>
+        public static bool DiscardChanges<T>() where T : class
+        {
+            try
+            {
+                bool Result = false;
+                // The list is copied first because detaching and reloading change the Local
+                // collection during the loop.
+                foreach (var o in DbContext.Set(typeof (T)).Local.OfType<T>().ToList())
+                {
+                    DbEntityEntry e = DbContext.Entry(o);
+                    switch (e.State)
+                    {
+                        // Entities that were added but never saved are detached, so they disappear
+                        // from Local.
+                        case EntityState.Added:
+                            Result = true;
+                            e.State = EntityState.Detached;
+                            break;
+                        // Reload refetches the row from the database and makes a deleted entity
+                        // Unchanged again.
+                        case EntityState.Deleted:
+                            e.Reload();
+                            Result = true;
+                            break;
+                        // Setting Unchanged drops the pending update, but the property values in
+                        // memory stay edited until they are reloaded.
+                        case EntityState.Modified:
+                            e.State = EntityState.Unchanged;
+                            Result = true;
+                            break;
+                    }
+                }
+                return Result;
+            }
+            catch (Exception ex)
+            {
+                Tools.LogErr(ex);
+                return false;
+            }
+        }
+    }
+}

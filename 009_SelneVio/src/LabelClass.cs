@@ -1,0 +1,588 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using Drawing = System.Drawing;
+using Printing = System.Drawing.Printing;
+using System.Drawing.Text;
+using ZXing;
+using ZXing.Common;
+
+namespace SelneVio
+{
+    /// <summary>
+    /// Builds and prints one label from a saved template on a named printer. Callers fill AIs,
+    /// DescriptionLines and Products before Print; values are read only while the page is drawn.
+    /// </summary>
+    public class LabelClass
+    {
+
+        public Dictionary<string, string> AIs = new Dictionary<string, string>();
+        public Dictionary<string, string> DescriptionLines = new Dictionary<string, string>();
+        public List<ProductClass> Products = new List<ProductClass>();
+        private System.Drawing.Printing.PrintDocument CurrentDocument;
+        private System.Drawing.Printing.PaperSize CurrentPaperSize;
+        private int PageWidth = 0;
+        private int PageHeight = 0;
+        private string currentPrinter;
+        private EtLogModel.LTemplate currentTemplate;
+        int LabelCount = 0;
+        
+        public LabelClass(string TemplateName, string PrinterName)
+        {
+            // Throws EtLogException when the printer is not valid or the template loads as null,
+            // so a constructed instance always has both.
+            Prepare(TemplateName, PrinterName);
+        }
+
+        public void Print()
+        {
+            CurrentDocument.Print();
+        }
+
+        private void Prepare(string TemplateName, string PrinterName)
+        {
+            if (CurrentDocument != null)
+                CurrentDocument.Dispose();
+
+            CurrentDocument = new Printing.PrintDocument();
+            // Detaching before attaching keeps the handler from being registered twice, which
+            // would draw every element twice on the same page.
+            CurrentDocument.PrintPage -= new Printing.PrintPageEventHandler(doc_PrintPage);
+            CurrentDocument.PrintPage += new Printing.PrintPageEventHandler(doc_PrintPage);
+            CurrentDocument.BeginPrint += new Printing.PrintEventHandler(CurrentDocument_BeginPrint);
+            // With zero margins and OriginAtMargins off, drawing coordinates start at the physical
+            // page corner, so template positions are taken as offsets from it.
+            CurrentDocument.OriginAtMargins = false;
+            CurrentDocument.DefaultPageSettings.Margins.Bottom = 0;
+            CurrentDocument.DefaultPageSettings.Margins.Top = 0;
+            CurrentDocument.DefaultPageSettings.Margins.Left = 0;
+            CurrentDocument.DefaultPageSettings.Margins.Right = 0;
+
+            // The CurrentPrinter setter writes to CurrentDocument, so the document must be created
+            // before this assignment.
+            CurrentPrinter = PrinterName;
+            CurrentTemplate = new EtLogModel.LTemplate().Load(TemplateName);
+            // Needs both the printer and the template to be set, because it reads the printer's
+            // paper list and the template's page setup.
+            PaperSetUp();
+        }
+
+        /// <summary>
+        /// Resets the page counter so that each Print call starts again at the first label.
+        /// </summary>
+        void CurrentDocument_BeginPrint(object sender, Printing.PrintEventArgs e)
+        {
+            LabelCount = 0;
+        }
+
+        void doc_PrintPage(object sender, Printing.PrintPageEventArgs e)
+        {
+            e.Graphics.PageUnit = Drawing.GraphicsUnit.Millimeter;
+            // Hard margins come in hundredths of an inch and are converted to millimetres to match
+            // PageUnit. For example, 25 gives 0.25 in = 6.35 mm.
+            float HardMarginX = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / 100f * 25.4f;
+            float HardMarginY = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / 100f * 25.4f;
+            float CodeSize = e.Graphics.MeasureString("EtLog 2 © Example Labs", new Drawing.Font("Calibri", 4)).Height + HardMarginX + 3.5f;
+
+            int CurrentColumn = 0;
+            int CurrentRow = 0;
+            // The width of one label cell in millimetres. For example, a 400 (hundredths of an
+            // inch) wide page with 2 columns gives 400/100*25.4/2 = 50.8 mm, minus the hard
+            // margin.
+            float PageWidhtInOnePrint = (float)(PageWidth / 100d * 25.4 / CurrentTemplate.pagesetup.columns) - HardMarginY;
+            float PageHeightInOnePrint = (float)(PageHeight / 100d * 25.4 / CurrentTemplate.pagesetup.rows) - HardMarginX;
+            // Column and row stay 0, so everything is drawn in the first cell only.
+            float StartX = PageWidhtInOnePrint * CurrentColumn;
+            float StartY = PageHeightInOnePrint * CurrentRow;
+            float FooterY = StartY +CurrentTemplate.pagesetup.footer ;
+
+            //footer
+            e.Graphics.DrawLine(new Drawing.Pen(Drawing.Brushes.Black, 0.05f), new PointF(StartX, FooterY), new PointF(StartX + 50, FooterY));
+            e.Graphics.DrawString("EtLog © Example Labs", new Drawing.Font("Calibri", 4), Brushes.Black, new PointF(StartX + 4, FooterY));
+
+            foreach (var field in this.CurrentTemplate.datafields)
+            {
+                // Casting to the runtime type lets dynamic dispatch reach members such as font and
+                // position on the concrete field class.
+                dynamic dataField = Convert.ChangeType(field, field.GetType());
+                // Product index 0 is fixed, so only the first product's values appear in the text
+                // fields and barcodes, and Products must not be empty.
+                string value = this.GetFieldValue(dataField, 0);
+                var stringFormat = new Drawing.StringFormat(Drawing.StringFormatFlags.LineLimit);
+                var fontStyle = dataField.font.bold ? Drawing.FontStyle.Bold: Drawing.FontStyle.Regular;
+                e.Graphics.DrawString(value, new Drawing.Font(dataField.font.name, dataField.font.size, fontStyle), Brushes.Black, new PointF(dataField.position.X + StartX, dataField.position.Y + StartY));
+            }
+
+            foreach (EtLogModel.LBarCodeRow row in this.CurrentTemplate.barcoderows)
+            {
+                Dictionary<string, string> barcodeData = new Dictionary<string, string>();
+                string barcodeString = string.Empty;
+                string keyvalueString = string.Empty;
+
+                // Sorting modifies the template's own list, so barcode order follows the order
+                // value and not the order in the file.
+                row.barcodes.Sort((x, y) => x.order.CompareTo(y.order));
+
+                int BarcodeCounter = 0;
+
+                foreach (EtLogModel.LDataFieldBase barcode in row.barcodes)
+                {
+                    dynamic barcodeField = Convert.ChangeType(barcode, barcode.GetType());
+                    
+                    BarcodeCounter++;
+
+                    // The AI is appended before the empty check, so an empty AI in any row stops
+                    // the whole page.
+                    barcodeString += (string)barcodeField.iz;
+
+                    if (string.IsNullOrEmpty(barcodeField.iz))
+                        throw new ArgumentNullException(string.Format("Empty AI found. Source:{0}, value:{1}",barcodeField.source, barcodeField.value));
+
+                    string value = this.GetFieldValue(barcodeField, 0);
+
+                    // Code128 captions show the bare values. Other types show the AI in
+                    // parentheses, e.g. "(01)0123" for AI 01 with value 0123.
+                    keyvalueString += string.IsNullOrEmpty(barcodeField.iz) || row.type == EtLogModel.CodeType.Code128 ? string.Format("{0}", value) : string.Format("({0}){1}", barcodeField.iz, value);
+
+                    // Dictionary.Add throws if an AI appears twice in the same row.
+                    barcodeData.Add((string)barcodeField.iz, value);
+
+                }
+                    // The device DPI lets the barcode image be sized in printer pixels.
+                    int h = (int)e.Graphics.DpiX;
+                    int v = (int)e.Graphics.DpiY;
+                    var barcodeImage = RenvaRelBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, h, v, row.type);
+
+                    if (barcodeImage != null)
+                    {
+                        float xPosition = 0;
+
+                        switch (row.align)
+                        {
+                            case EtLogModel.AlignX.Left: xPosition = StartX;
+                                break;
+                            // The pixel width is converted to millimetres using the device DPI.
+                            // Integer division by 2 drops half a pixel on odd widths.
+                            case EtLogModel.AlignX.Center: xPosition = StartX + PageWidhtInOnePrint / 2f - (barcodeImage.Width / 2 / e.Graphics.DpiX * 25.4f);
+                                break;
+                            case EtLogModel.AlignX.Right : xPosition = StartX + PageWidhtInOnePrint - barcodeImage.Width / e.Graphics.DpiX * 25.4f;
+                                break;
+                            default: xPosition = row.position.X + StartX;
+                                break;
+                        }
+                        // The image is drawn before the width check, so an oversized barcode is
+                        // already on the page when the exception is thrown.
+                        e.Graphics.DrawImage(barcodeImage, new PointF(xPosition, row.position.Y + StartY));
+
+                        if (xPosition + (float)barcodeImage.Width / e.Graphics.DpiX * 25.4f + HardMarginY > StartX + PageWidhtInOnePrint)
+                            throw new EtLogException("Barcode too large.");
+
+                        if (row.barcodelabel.visible)
+                        {
+                            Drawing.FontStyle fStyle = row.barcodelabel.font.bold ? Drawing.FontStyle.Bold : Drawing.FontStyle.Regular;
+                            var barcodeFont = new Drawing.Font(row.barcodelabel.font.name, row.barcodelabel.font.size, fStyle);
+                            var stringsSize = e.Graphics.MeasureString(keyvalueString, barcodeFont);
+
+                            // The same pixel-to-millimetre conversion as above; the caption is
+                            // centred under the barcode and placed row.height below the barcode's
+                            // top.
+                            float barcodeWidth = (float)barcodeImage.Width / (e.Graphics.DpiX / 25.4f);
+
+                            e.Graphics.DrawString(keyvalueString, barcodeFont, Drawing.Brushes.Black, new PointF(xPosition + barcodeWidth / 2f - stringsSize.Width / 2f, row.position.Y + StartY + row.height));
+                        }
+                    }
+                }
+
+            foreach (EtLogModel.LGraphics graph in this.CurrentTemplate.graphics)
+            {
+                // An exact type match is used, so subclasses of LLine or LRectangle are not drawn.
+                if (graph.GetType().Equals(typeof(EtLogModel.LLine)))
+                {
+                    EtLogModel.LLine l = (EtLogModel.LLine)graph as EtLogModel.LLine;
+                    e.Graphics.DrawLine(new Drawing.Pen(Brushes.Black, l.linewidth), new PointF(l.start.X + StartX, l.start.Y + StartY), new PointF(l.end.X + StartX, l.end.Y + StartY));
+                }
+
+                if (graph.GetType().Equals(typeof(EtLogModel.LRectangle)))
+                {
+                    EtLogModel.LRectangle r = (EtLogModel.LRectangle)graph as EtLogModel.LRectangle;
+                    e.Graphics.DrawRectangle(new Drawing.Pen(Brushes.Black, r.linewidth), r.leftupper.X + StartX, r.leftupper.Y + StartY, r.dimensions.X, r.dimensions.Y);
+                }
+            }
+
+            if (this.CurrentTemplate.qrcode != null)
+            {
+                int h = (int)e.Graphics.DpiX;
+                int v = (int)e.Graphics.DpiY;
+                // The QR size from the template is in millimetres and is turned into pixels. For
+                // example, 20 mm at 300 DPI gives round(300/25.4*20) = 236 px.
+                var qrImage = GetImage((int)Math.Round(h / 25.4f * this.CurrentTemplate.qrcode.size), (int)Math.Round(v / 25.4f * this.CurrentTemplate.qrcode.size), h, v);
+
+                float xPosition = 0;
+                switch (this.CurrentTemplate.qrcode.align)
+                {
+                    case EtLogModel.AlignX.Left:
+                        xPosition = StartX;
+                        break;
+                    case EtLogModel.AlignX.Center:
+                        xPosition = StartX + PageWidhtInOnePrint / 2f - (qrImage.Width / 2 / e.Graphics.DpiX * 25.4f);
+                        break;
+                    case EtLogModel.AlignX.Right:
+                        xPosition = StartX + PageWidhtInOnePrint - qrImage.Width / e.Graphics.DpiX * 25.4f;
+                        break;
+                    default:
+                        xPosition = this.CurrentTemplate.qrcode.position.X + StartX;
+                        break;
+                }
+
+                e.Graphics.DrawImage(qrImage, new PointF(xPosition, this.CurrentTemplate.qrcode.position.Y + StartY));
+            }
+            
+            // After the first label the counter is at least 1, so HasMorePages is always false and
+            // only one page prints.
+            LabelCount++;
+
+            if (LabelCount >= 1) 
+            {
+                e.HasMorePages = false;
+            }
+            else
+            {
+                e.HasMorePages = true;
+            }
+        }
+
+        /// <summary>
+        /// Renders the QR code from ToQRString at the given pixel size. SetResolution makes
+        /// DrawImage scale it by the device DPI, not the screen DPI.
+        /// </summary>
+        public Image GetImage(int width, int height, int DpiX, int DpiY)
+        {
+            var barcodeWriter = new BarcodeWriter
+                       {
+                           Format = BarcodeFormat.QR_CODE,
+                           Options = new EncodingOptions
+                           {
+                               Height = height,
+                               Width = width
+                           },
+                           Renderer = Activator.CreateInstance(typeof(ZXing.Rendering.BitmapRenderer)) as ZXing.Rendering.IBarcodeRenderer<Drawing.Bitmap>
+                       };
+
+            
+            // Copying into a new Bitmap gives the caller an image that does not depend on the
+            // writer's output object.
+            var bitmap = new Drawing.Bitmap(barcodeWriter.Write(ToQRString()));
+            bitmap.SetResolution(DpiX, DpiY);
+
+            return bitmap;
+
+        }
+
+        /// <summary>
+        /// Builds one segment per group as "key,offset,...#length#values", the label's AIs first
+        /// and then each product's. For example, {"00":"12","10":"AB"} gives "0,0,10,2#4#12AB".
+        /// Offsets are character positions in the joined values.
+        /// </summary>
+        private string ToQRString()
+        {
+            string result = string.Empty;
+            string s = string.Empty;
+            string v = string.Empty;
+            int offset = 0;
+
+            foreach (var ai in AIs)
+            {
+                s += string.IsNullOrEmpty(s) ? "" : ",";
+                // Only in the label-level group is key "00" written as "0"; product keys are
+                // written unchanged.
+                s += ai.Key == "00" ? "0": ai.Key;
+                s += ",";
+                s += offset.ToString();
+
+                v += ai.Value;
+                offset += ai.Value.Length;
+            }
+
+            result += string.Format("{0}#{1}#{2}", s, v.Length, v);
+
+            foreach (var product in Products)
+            {
+                s = string.Empty;
+                v = string.Empty;
+                offset = 0;
+
+                foreach (var ai in product.AIs)
+                {
+                    s += string.IsNullOrEmpty(s) ? "" : ",";
+                    s += ai.Key;
+                    s += ",";
+                    s += offset.ToString();
+
+                    v += ai.Value;
+                    offset += ai.Value.Length;
+                }
+
+                result += string.Format("{0}#{1}#{2}", s, v.Length, v);
+
+            }
+            
+            return result;
+        }
+
+        private string CurrentPrinter
+        {
+            get
+            {
+                return this.currentPrinter;
+            }
+
+            // When the name is not valid, the field is cleared and an exception is thrown, so the
+            // document keeps its previous printer.
+            set
+            {
+                this.currentPrinter = value;
+
+                if (IsPrinterValid(this.currentPrinter))
+                {
+                    this.CurrentDocument.PrinterSettings.PrinterName = this.currentPrinter;
+                }
+                else
+                {
+                    this.currentPrinter = null;
+                    throw new EtLogException(String.Format("Printer {0} not found.", value));
+                }
+            }
+        }
+
+        private EtLogModel.LTemplate CurrentTemplate
+        {
+            get
+            {
+                return this.currentTemplate;
+            }
+            set
+            {
+                if (value != null)
+                {
+                    this.currentTemplate = value;
+                }
+                else
+                {
+                    // This runs while the old template is still in place; on the first load
+                    // currentTemplate is null, so reading lastPathUsed throws
+                    // NullReferenceException instead of EtLogException.
+                    throw new EtLogException("Can't find template " + this.currentTemplate.lastPathUsed);
+                }
+            }
+        }
+        
+        private void PaperSetUp()
+        {
+            this.CurrentPaperSize = null;
+
+            if (CurrentTemplate.pagesetup.format.ToUpper() == "CUSTOM")
+            {
+                // The template's millimetres are converted to hundredths of an inch. For example,
+                // 100 mm becomes 100/25.4*100 = 393.
+                this.CurrentPaperSize = new Printing.PaperSize("Custom",(int)((float)CurrentTemplate.pagesetup.width / 25.4f * 100f), (int)((float)CurrentTemplate.pagesetup.height/25.4f * 100f)); 
+            }
+            else
+            {
+                foreach (System.Drawing.Printing.PaperSize size in this.CurrentDocument.PrinterSettings.PaperSizes)
+                {
+                    // Names are compared exactly and case-sensitively; if nothing matches, the
+                    // paper size stays null.
+                    if (size.PaperName == CurrentTemplate.pagesetup.format)
+                    {
+                        this.CurrentPaperSize = size;
+                        break;
+                    }
+                }
+            }
+
+            this.CurrentDocument.PrinterSettings.DefaultPageSettings.PaperSize= this.CurrentPaperSize;
+            this.CurrentDocument.PrinterSettings.DefaultPageSettings.Landscape = this.CurrentTemplate.pagesetup.landscape;
+
+            this.CurrentDocument.DefaultPageSettings.PaperSize = this.CurrentDocument.PrinterSettings.DefaultPageSettings.PaperSize;
+            this.CurrentDocument.DefaultPageSettings.Landscape = this.CurrentTemplate.pagesetup.landscape;
+
+            // In landscape the paper's width and height are swapped so that PageWidth and
+            // PageHeight follow the printed orientation.
+            if (this.CurrentTemplate.pagesetup.landscape)
+            {
+                this.PageWidth = this.CurrentDocument.DefaultPageSettings.PaperSize.Height;
+                this.PageHeight = this.CurrentDocument.DefaultPageSettings.PaperSize.Width;
+            }
+            else
+            {
+                this.PageWidth = this.CurrentDocument.DefaultPageSettings.PaperSize.Width;
+                this.PageHeight = this.CurrentDocument.DefaultPageSettings.PaperSize.Height;
+            }
+
+            this.CurrentDocument.DefaultPageSettings.PaperSource = new Printing.PaperSource() { RawKind = (int)Printing.PaperSourceKind.FormSource };
+            this.CurrentDocument.PrinterSettings.DefaultPageSettings.PaperSource = new Printing.PaperSource() { RawKind = (int)Printing.PaperSourceKind.FormSource };
+        }
+
+        private bool IsPrinterValid(string PrinterName)
+        {
+            using (System.Drawing.Printing.PrintDocument prnDocument = new System.Drawing.Printing.PrintDocument())
+            {
+                prnDocument.PrinterSettings.PrinterName = PrinterName;
+                return prnDocument.PrinterSettings.IsValid;
+            }
+        }
+
+        /// <summary>
+        /// Lookup order is the fixed value, then the AI value, then the description line, with the
+        /// substring applied last. Any exception, including a bad substring range, makes the field
+        /// empty.
+        /// </summary>
+        private string GetFieldValue(EtLogModel.LDataFieldBase DataField, int ProductIndex)
+        {
+            string result = string.Empty;
+            try
+            {
+                dynamic dataField = Convert.ChangeType(DataField, DataField.GetType());
+                
+                if (!string.IsNullOrEmpty(dataField.value))
+                    result = dataField.value.Replace('\0',' ');
+
+                if (string.IsNullOrEmpty(result)) 
+                {
+                    if (!string.IsNullOrEmpty(dataField.iz))
+                        result = this.GetIZValue(dataField, ProductIndex);
+                }
+
+                if (string.IsNullOrEmpty(result))
+                {
+                    if (!string.IsNullOrEmpty(dataField.source))
+                        result = this.GetDescriptionValue(dataField, ProductIndex);
+                }
+
+                string wholeValue = (string)result;
+
+                wholeValue = FieldSubstring(wholeValue, dataField.substring.start, dataField.substring.length, dataField.substring.usespace);
+
+                return wholeValue;
+            }
+            catch (Exception)
+            {
+                return string.Empty;
+            }
+
+        }
+
+        private string GetDescriptionValue(EtLogModel.LDataFieldBase field, int ProductIndex)
+        {
+            string result = string.Empty;
+
+            // Product-level entries win over label-level ones for the same key.
+            if (Products[ProductIndex].DescriptionLines.ContainsKey(field.source))
+            {
+                result = Products[ProductIndex].DescriptionLines[field.source];
+            }
+            else
+            {
+                if (this.DescriptionLines.ContainsKey(field.source))
+                {
+                    result = this.DescriptionLines[field.source];
+                }
+            }
+
+            return result;
+        }
+
+        private string GetIZValue(EtLogModel.LDataFieldBase field, int ProductIndex)
+        {
+            string result = string.Empty;
+
+            if (Products[ProductIndex].AIs.ContainsKey(field.iz))
+            {
+                result = Products[ProductIndex].AIs[field.iz];
+            }
+            else
+            {
+                if (AIs.ContainsKey(field.iz))
+                {
+                    result = AIs[field.iz];
+                }
+            }
+
+            switch (field.iz)
+            {
+                case "01":
+                    // For AI 01 and 02, a 14-digit value with a leading zero is cut to 13 digits
+                    // when the field asks for exactly 13 characters.
+                    if (field.substring.length == 13)
+                    {
+                        if (result.Length == 14 && result[0] == '0')
+                            result = result.Substring(1,13);
+                    }
+                    break;
+                case "02":
+                    if (field.substring.length == 13)
+                    {
+                        if (result.Length == 14 && result[0] == '0')
+                            result = result.Substring(1, 13);
+                    }
+                    break;
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// With Usespace the cut widens back to a space before Start and pulls back to a space
+        /// before the end, so words are not split; the result is trimmed. Without it the cut is
+        /// plain and ends at the end of the string.
+        /// </summary>
+        private static string FieldSubstring(string Value, int Start, int Length, bool Usespace)
+        {
+            string result = Value;
+
+            if (Usespace)
+            {
+                int start = 0, stop = Int32.MaxValue;
+                // len is the index of the last character, capped at the end of the string.
+                int len = Start + Length > result.Length ? result.Length - 1 : Start + Length - 1;
+
+                for (start = Start; start > 0; start--)
+                {
+                    if (result[start] == ' ')
+                    {
+                        break;
+                    }
+                }
+
+                // If no space was found before Start, the cut starts at Start itself.
+                start = start == 0 ? Start : start;
+
+                if (len < result.Length - 1)
+                {
+                    for (stop = len; stop > start; stop--)
+                    {
+                        if (result[stop] == ' ')
+                        {
+                            break;
+                        }
+                    }
+                }
+                else 
+                {
+                    stop = len;
+                }
+
+                // If no space was found inside the range, the cut keeps the full length.
+                stop = stop == start ? len : stop;
+
+                result = result.Substring(start > 0 ? start : 0, stop - start + 1).Trim();
+            }
+            else
+            {
+                result = result.Substring(Start, Start + Length > result.Length ? result.Length - Start: Length);
+            }
+
+            return result;
+        }
+    }
+}
