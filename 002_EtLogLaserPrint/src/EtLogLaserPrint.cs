@@ -3,7 +3,6 @@ using System.Drawing.Printing;
 using EtLogResources;
 using EtLogModel;
 using SelneVio;
-using Tools;
 using System.Data.Entity;
 
 
@@ -38,6 +37,21 @@ namespace EtLogLaserPrint
 		/// There was nothing to print
 		/// </summary>
 		Empty,
+
+		/// <summary>
+		/// A print job is starting
+		/// </summary>
+		START,
+
+		/// <summary>
+		/// A print job is under way
+		/// </summary>
+		PRINTING,
+
+		/// <summary>
+		/// The documents were printed, but with errors
+		/// </summary>
+		Error_Succed,
 
 	}
 }

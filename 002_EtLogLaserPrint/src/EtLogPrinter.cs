@@ -75,31 +75,6 @@ namespace EtLogLaserPrint
         public static int Max8006 = 1;
         public static int Current8006 = 0;
 
-        private static List<string> NoFNC1 = new List<string>() {
-            "00",
-            "01",
-            "02",
-            "03",
-            "04",
-            "11",
-            "12",
-            "13",
-            "14",
-            "15",
-            "16",
-            "17",
-            "18",
-            "19",
-            "20",
-            "31",
-            "32",
-            "33",
-            "34",
-            "35",
-            "36",
-            "41"
-        };
-
         public static List<string> RecognizedAIs = new List<string>() {
             "00",
             "01",
@@ -395,13 +370,13 @@ namespace EtLogLaserPrint
                                     default:
                                         posX = barcode.position.X + coordX;
                                         break;
-                                    case AlignX.Left:
+                                    case AlignX.left:
                                         posX = coordX;
                                         break;
-                                    case AlignX.Centre:
+                                    case AlignX.center:
                                         posX = coordX + width / 2 - image.Width / 2 / e.Graphics.DpiX * 25.4f;
                                         break;
-                                    case AlignX.Right:
+                                    case AlignX.right:
                                         posX = coordX + width - (float)image.Width / e.Graphics.DpiX * 25.4f;
                                         break;
                                 }
@@ -513,13 +488,13 @@ namespace EtLogLaserPrint
                                     default:
                                         posX = CurrentTemplate.qrcode.position.X + coordX;
                                         break;
-                                    case AlignX.Left:
+                                    case AlignX.left:
                                         posX = coordX;
                                         break;
-                                    case AlignX.Centre:
+                                    case AlignX.center:
                                         posX = coordX + width / 2 - s.Width / 2 / e.Graphics.DpiX * 25.4f;
                                         break;
-                                    case AlignX.Right:
+                                    case AlignX.right:
                                         posX = coordX + width - (float)s.Width / e.Graphics.DpiX * 25.4f;
                                         break;
                                 }

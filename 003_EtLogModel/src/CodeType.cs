@@ -6,6 +6,7 @@ namespace EtLogModel
     public enum CodeType
     {
         GS1_128,
-        Code128
+        Code128,
+        EAN13
     }
 }

@@ -150,7 +150,7 @@ namespace EtLogModel
             {
                 using (var reader = new System.IO.StreamReader(@"countries.csv", System.Text.Encoding.GetEncoding("UTF-8")))
                 {
-                    var config = new CsvHelper.Configuration.CsvConfiguration()
+                    var config = new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture)
                     {
                         Delimiter = ",",
                         Encoding = System.Text.Encoding.Default

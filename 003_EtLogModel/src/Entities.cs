@@ -209,6 +209,13 @@ namespace EtLogModel
         public virtual Customers Customers { get; set; }
     }
 
+    /// <summary>
+    /// Translation entries of the licence database; the program reads none of their columns.
+    /// </summary>
+    public class Translations
+    {
+    }
+
     public class Log : System.ComponentModel.INotifyPropertyChanged
     {
         public event System.ComponentModel.PropertyChangedEventHandler PropertyChanged;

@@ -203,7 +203,7 @@ namespace TaltaLin
             try
             {
           
-                string AssemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Replace("file:\\", "");
+                string AssemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).Replace("file:\\", "");
                 string ConfPath = Path.Combine(AssemblyPath, Nazwa_pliku);
                 bool created = !System.IO.File.Exists(ConfPath);
 
@@ -243,7 +243,7 @@ namespace TaltaLin
         private static bool LoadConfig()
         {
             // Same path rule as SaveConfig, so both always point to the same file.
-            string AssemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase).Replace("file:\\", "");
+            string AssemblyPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).Replace("file:\\", "");
             string ConfPath = Path.Combine(AssemblyPath, Nazwa_pliku);
 
             if (!System.IO.File.Exists(ConfPath))

@@ -151,7 +151,7 @@ namespace SelneVio
                     // The device DPI lets the barcode image be sized in printer pixels.
                     int h = (int)e.Graphics.DpiX;
                     int v = (int)e.Graphics.DpiY;
-                    var barcodeImage = RenvaRelBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, h, v, row.type);
+                    var barcodeImage = ILiMBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, h, v, row.type);
 
                     if (barcodeImage != null)
                     {
@@ -159,13 +159,13 @@ namespace SelneVio
 
                         switch (row.align)
                         {
-                            case EtLogModel.AlignX.Left: xPosition = StartX;
+                            case EtLogModel.AlignX.left: xPosition = StartX;
                                 break;
                             // The pixel width is converted to millimetres using the device DPI.
                             // Integer division by 2 drops half a pixel on odd widths.
-                            case EtLogModel.AlignX.Center: xPosition = StartX + PageWidhtInOnePrint / 2f - (barcodeImage.Width / 2 / e.Graphics.DpiX * 25.4f);
+                            case EtLogModel.AlignX.center: xPosition = StartX + PageWidhtInOnePrint / 2f - (barcodeImage.Width / 2 / e.Graphics.DpiX * 25.4f);
                                 break;
-                            case EtLogModel.AlignX.Right : xPosition = StartX + PageWidhtInOnePrint - barcodeImage.Width / e.Graphics.DpiX * 25.4f;
+                            case EtLogModel.AlignX.right : xPosition = StartX + PageWidhtInOnePrint - barcodeImage.Width / e.Graphics.DpiX * 25.4f;
                                 break;
                             default: xPosition = row.position.X + StartX;
                                 break;
@@ -220,13 +220,13 @@ namespace SelneVio
                 float xPosition = 0;
                 switch (this.CurrentTemplate.qrcode.align)
                 {
-                    case EtLogModel.AlignX.Left:
+                    case EtLogModel.AlignX.left:
                         xPosition = StartX;
                         break;
-                    case EtLogModel.AlignX.Center:
+                    case EtLogModel.AlignX.center:
                         xPosition = StartX + PageWidhtInOnePrint / 2f - (qrImage.Width / 2 / e.Graphics.DpiX * 25.4f);
                         break;
-                    case EtLogModel.AlignX.Right:
+                    case EtLogModel.AlignX.right:
                         xPosition = StartX + PageWidhtInOnePrint - qrImage.Width / e.Graphics.DpiX * 25.4f;
                         break;
                     default:

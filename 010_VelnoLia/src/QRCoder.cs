@@ -27,11 +27,10 @@ namespace VelnoLia
                 },
                 Renderer = (IBarcodeRenderer<Bitmap>)Activator.CreateInstance(Renderer)
             };
-            MixUnit BarCode = new MixUnit { Item = CodeList };
-            // The writer encodes the string form of the MixUnit, so the QR payload depends
-            // entirely on MixUnit.ToString(). The result is copied into a new Bitmap before the
-            // resolution is set.
-            Bitmap MQRCode = new Bitmap(barKode.Write(BarCode.ToString()));
+            MixUnit BarCode = new MixUnit { Items = { CodeList } };
+            // The writer encodes the MixUnit's QR text, so the code list is its one record. The
+            // result is copied into a new Bitmap before the resolution is set.
+            Bitmap MQRCode = new Bitmap(barKode.Write(BarCode.ToQRString()));
             // DPI changes only print metadata; pixel size stays at Width by Height.
             MQRCode.SetResolution(DpiX, DpiY);
             return MQRCode;

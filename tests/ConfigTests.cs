@@ -1,0 +1,57 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Threading;
+using System.Xml;
+using TaltaLin;
+using Xunit;
+
+public class ConfigTests
+{
+    static string FileValue(string key)
+    {
+        var doc = new XmlDocument();
+        doc.Load(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Config.Nazwa_pliku));
+        return ((XmlElement)doc.SelectSingleNode($"//setting[@key = '{key}']"))?.GetAttribute("value");
+    }
+
+    [Fact]
+    public void SetGetAndRemovePersistInTheFileBesideTheAssemblies()
+    {
+        Config.Set("TestSetting", "first");
+        Config.Set("TestSetting", "second");
+        Assert.Equal("second", FileValue("TestSetting"));
+        Assert.Equal("second", Config.Get("TestSetting"));
+        Assert.Equal("second", Config.Settings["TestSetting"]);
+
+        Config.Remove("TestSetting");
+        Assert.Null(FileValue("TestSetting"));
+        Assert.Equal(string.Empty, Config.Get("TestSetting"));
+        Assert.Equal(AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/'), Config.Get("AppPath"));
+    }
+
+    [Fact]
+    public void SetCultureFollowsTheLanguageSetting()
+    {
+        CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+        try
+        {
+            Config.Set("Language", "pl");
+            Config.SetCulture();
+            Assert.Equal("pl", Thread.CurrentThread.CurrentUICulture.Name);
+
+            Config.Set("Language", "de");
+            Config.SetCulture();
+            Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
+
+            Config.Set("Language", "auto");
+            Config.SetCulture();
+            Assert.Equal(CultureInfo.InstalledUICulture, Thread.CurrentThread.CurrentUICulture);
+        }
+        finally
+        {
+            Config.Remove("Language");
+            Thread.CurrentThread.CurrentUICulture = before;
+        }
+    }
+}
