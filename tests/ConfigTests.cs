@@ -3,6 +3,7 @@ using System.Globalization;
 using System.IO;
 using System.Threading;
 using System.Xml;
+using EtLogResources.Resources.Localization;
 using TaltaLin;
 using Xunit;
 
@@ -31,7 +32,7 @@ public class ConfigTests
     }
 
     [Fact]
-    public void SetCultureFollowsTheLanguageSetting()
+    public void SetCultureFollowsTheLanguageSettingAndPicksTheStrings()
     {
         CultureInfo before = Thread.CurrentThread.CurrentUICulture;
         try
@@ -39,10 +40,12 @@ public class ConfigTests
             Config.Set("Language", "pl");
             Config.SetCulture();
             Assert.Equal("pl", Thread.CurrentThread.CurrentUICulture.Name);
+            Assert.Equal("Zamknij", EtLogStrings.General_buttonClose);
 
             Config.Set("Language", "de");
             Config.SetCulture();
             Assert.Equal("de", Thread.CurrentThread.CurrentUICulture.Name);
+            Assert.Equal("Close", EtLogStrings.General_buttonClose);
 
             Config.Set("Language", "auto");
             Config.SetCulture();
