@@ -35,6 +35,7 @@ public class ConfigTests
     public void SetCultureFollowsTheLanguageSettingAndPicksTheStrings()
     {
         CultureInfo before = Thread.CurrentThread.CurrentUICulture;
+        string language = Config.Get("Language");
         try
         {
             Config.Set("Language", "pl");
@@ -53,7 +54,7 @@ public class ConfigTests
         }
         finally
         {
-            Config.Remove("Language");
+            Config.Set("Language", language);
             Thread.CurrentThread.CurrentUICulture = before;
         }
     }

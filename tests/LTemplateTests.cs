@@ -24,6 +24,7 @@ public class LTemplateTests
     [Fact]
     public void SaveWritesXmlAndLoadReadsTheEncryptedTemplate()
     {
+        string templates = Config.Get("TemplatesFolder");
         Config.Set("TemplatesFolder", "TestTemplates");
         string folder = Path.Combine(Config.Get("AppPath"), "TestTemplates");
         Directory.CreateDirectory(folder);
@@ -51,7 +52,7 @@ public class LTemplateTests
         finally
         {
             Directory.Delete(folder, true);
-            Config.Remove("TemplatesFolder");
+            Config.Set("TemplatesFolder", templates);
         }
     }
 

@@ -41,7 +41,7 @@ namespace EtLogModel
                 string sqlTable = string.Format("PRAGMA table_info([{0}]);", TableName);
                 List<RecordInfo> myHeaders = new List<RecordInfo>();
 
-                using (var cn = new System.Data.SQLite.SQLiteConnection(string.Format("data source={0}\\EtLog.db", TaltaLin.Config.Get("AppPath"))))
+                using (var cn = new System.Data.SQLite.SQLiteConnection(string.Format("data source={0}/EtLog.db", TaltaLin.Config.Get("AppPath"))))
                 {
                     var cmd = new SQLiteCommand(sqlCheckTable, cn);
                     cmd.CommandType = System.Data.CommandType.Text;

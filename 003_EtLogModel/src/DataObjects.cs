@@ -19,9 +19,9 @@ namespace EtLogModel
             try
             {
                 bool Result = false;
-                // The list is copied first because detaching and reloading change the Local
-                // collection during the loop.
-                foreach (var o in DbContext.Set(typeof (T)).Local.OfType<T>().ToList())
+                // The tracked entities are copied first because detaching and reloading change
+                // them during the loop; Local would leave out the deleted ones.
+                foreach (var o in DbContext.ChangeTracker.Entries<T>().Select(x => x.Entity).ToList())
                 {
                     DbEntityEntry e = DbContext.Entry(o);
                     switch (e.State)

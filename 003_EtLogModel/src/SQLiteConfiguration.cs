@@ -32,6 +32,7 @@ namespace EtLogModel
                 Type type = Type.GetType("System.Data.SQLite.EF6.SQLiteProviderServices, System.Data.SQLite.EF6");
                 FieldInfo fi = type.GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static);
                 SetProviderServices("System.Data.SQLite", (DbProviderServices)fi.GetValue(null));
+                SetProviderServices("System.Data.SQLite.EF6", (DbProviderServices)fi.GetValue(null));
             }
             catch (Exception)
             {

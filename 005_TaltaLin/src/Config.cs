@@ -24,7 +24,7 @@ namespace TaltaLin
         /// <summary>
         /// Built once when the type is initialised, pointing at EtLog.db in the program folder.
         /// </summary>
-        private static string EtLogConnectionString = String.Format("metadata=res://*/ModelEtLog.csdl|res://*/ModelEtLog.ssdl|res://*/ModelEtLog.msl;provider=System.Data.SQLite.EF6;provider connection string=\"data source={0}\\EtLog.db\"", AppPath);
+        private static string EtLogConnectionString = String.Format("metadata=res://*/ModelEtLog.csdl|res://*/ModelEtLog.ssdl|res://*/ModelEtLog.msl;provider=System.Data.SQLite.EF6;provider connection string=\"data source={0}/EtLog.db\"", AppPath);
 
 
         public static Dictionary<string, string> Settings
