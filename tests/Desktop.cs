@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -7,27 +6,22 @@ using System.Windows.Forms;
 using EtLogModel;
 
 /// <summary>
-/// What the tests need of the desktop: message boxes are closed as they come up (their captions
-/// are kept), the program's start without a licence, and the PDFs that the cups-pdf printer writes.
+/// What the tests need of the desktop: message boxes are closed as they come up, the program's
+/// start without a licence, and the PDFs that the cups-pdf printer writes.
 /// </summary>
 static class Desktop
 {
-    public static List<string> AnswerMessageBoxes(Action action)
+    public static void AnswerMessageBoxes(Action action)
     {
-        var captions = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-            {
-                captions.Add(box.Text);
                 box.Close();
-            }
         };
         timer.Start();
         try { action(); }
         finally { timer.Dispose(); }
-        return captions;
     }
 
     /// <summary>

@@ -22,8 +22,7 @@ public class EtLogPrinterTests
     static string Sscc(long counter)
     {
         string number = "0" + "5900009933" + counter.ToString().PadLeft(6, '0');
-        int sum = number.Reverse().Select((c, i) => (c - '0') * (i % 2 == 0 ? 3 : 1)).Sum();
-        return number + (10 - sum % 10) % 10;
+        return number + NorveNex.GS1Tools.CalcControlDigit(number + "0");
     }
 
     static void Build(LTemplate template, int ssccs)
