@@ -1,44 +1,74 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using EtLogModel;
+using EtLogNETDesktop;
 
 /// <summary>
-/// What the tests need of the desktop: message boxes are closed as they come up, the program's
+/// What the tests need of the desktop: message boxes are answered as they come up, the program's
 /// start without a licence, and the PDFs that the cups-pdf printer writes.
 /// </summary>
 static class Desktop
 {
-    public static void AnswerMessageBoxes(Action action)
+    /// <summary>
+    /// Runs the action; each message box that comes up meanwhile is answered with the button of
+    /// that text, or closed. Returns the boxes' captions.
+    /// </summary>
+    public static List<string> AnswerMessageBoxes(Action action, string answer = null)
     {
+        var captions = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
-                box.Close();
+            {
+                captions.Add(box.Text);
+                Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
+                if (button != null) button.PerformClick();
+                else box.Close();
+            }
         };
         timer.Start();
         try { action(); }
         finally { timer.Dispose(); }
+        return captions;
     }
 
-    /// <summary>
-    /// As the program starts without key and licence settings: the licence check, behind which
-    /// the tests run in demo mode. Until the desktop program builds, a plain form stands for its
-    /// main window.
-    /// </summary>
-    public static void StartInDemoMode()
+    public static void Pump(Func<bool> done)
     {
-        if (Application.OpenForms["FormMain"] == null)
-            new Form { Name = "FormMain" }.Show();
-        AnswerMessageBoxes(UserInfo.CheckLicence);
+        for (int i = 0; i < 500 && !done(); i++, Thread.Sleep(20))
+            Application.DoEvents();
     }
 
     /// <summary>
-    /// Until the preview window builds, a plain form named like it holds the inputs that the
-    /// printer code finds by their tags: the date of AI 15/17, the weight of AI 310x and the LOT.
+    /// The program's main window, opened as the program starts it if it is not open: without key
+    /// and licence settings the licence check puts it in demo mode, behind which the tests run.
+    /// </summary>
+    public static FormMain StartInDemoMode()
+    {
+        var main = Application.OpenForms["FormMain"] as FormMain;
+        if (main == null)
+        {
+            main = new FormMain();
+            bool shown = false;
+            main.Shown += (s, e) => shown = true;
+            AnswerMessageBoxes(() => { main.Show(); Pump(() => shown); });
+        }
+        else AnswerMessageBoxes(UserInfo.CheckLicence);
+        return main;
+    }
+
+    public static T Find<T>(Control parent, string name) where T : Control
+    {
+        return (T)parent.Controls.Find(name, true).Single();
+    }
+
+    /// <summary>
+    /// A plain form named like the preview window holds the inputs that the printer code finds by
+    /// their tags: the date of AI 15/17, the weight of AI 310x and the LOT.
     /// </summary>
     public static Form OpenPreviewInputs(DateTime date, string weight, string lot)
     {

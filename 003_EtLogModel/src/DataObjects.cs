@@ -38,10 +38,9 @@ namespace EtLogModel
                             e.Reload();
                             Result = true;
                             break;
-                        // Setting Unchanged drops the pending update, but the property values in
-                        // memory stay edited until they are reloaded.
+                        // Reloading drops the pending update and the edited values in memory.
                         case EntityState.Modified:
-                            e.State = EntityState.Unchanged;
+                            e.Reload();
                             Result = true;
                             break;
                     }

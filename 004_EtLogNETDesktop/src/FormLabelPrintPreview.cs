@@ -7,12 +7,9 @@ using System.Data.SqlClient;
 using System.Windows.Forms;
 
 using SelneVio;
-using EpcisClient;
-using USBdriver;
 using EtLogModel;
 using EtLogLaserPrint;
 using TaltaLin;
-using Tools;
 using EtLogResources.Resources.Localization;
 
 namespace EtLogNETDesktop

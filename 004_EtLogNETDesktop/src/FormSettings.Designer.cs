@@ -85,7 +85,6 @@ namespace EtLogNETDesktop
             // NIFsBindingSource
             // 
             this.NIFsBindingSource.DataSource = typeof(EtLogModel.NIFs);
-            this.NIFsBindingSource.Sort = "nif_id DESC";
             // 
             // dataGridViewCounters
             // 

@@ -79,8 +79,11 @@ namespace EtLogNETDesktop
             
             // In demo mode the list holds only that one fixed prefix; otherwise every prefix
             // except that one is listed.
-            if (EtLogModel.UserInfo.lic_is_demo == true) NIFsBindingSource.DataSource = DataObjects.DbContext.NIFs.Local.ToBindingList().Where(x => x.nif_value == "5900009933");
-            else NIFsBindingSource.DataSource = DataObjects.DbContext.NIFs.Local.ToBindingList().Where(x => x.nif_value != "5900009933");
+            if (EtLogModel.UserInfo.lic_is_demo == true) NIFsBindingSource.DataSource = DataObjects.DbContext.NIFs.Local.ToBindingList().Where(x => x.nif_value == "5900009933").ToList();
+            else NIFsBindingSource.DataSource = DataObjects.DbContext.NIFs.Local.ToBindingList().Where(x => x.nif_value != "5900009933").ToList();
+            // Mono clears a BindingSource's DataMember when its DataSource is set, as the designer
+            // code does after it; the counters of the chosen NIF are bound here.
+            SSCCCountersBindingSource.DataMember = "SSCCCounters";
 
             comboBoxNIF.SelectedItem = DataObjects.DbContext.NIFs.Where(n => n.nif_active == true).FirstOrDefault();
 
