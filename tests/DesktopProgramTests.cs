@@ -124,7 +124,7 @@ public class DesktopProgramTests
 
         DataGridView grid = form.dataGridViewProducts;
         Desktop.Find<Button>(form, "buttonAdd").PerformClick();
-        int row = grid.CurrentCell.RowIndex;
+        int row = grid.Rows.Count - 1;
         Type(grid, row, "prod_name", name);
         Type(grid, row, "country_id", country.ToString());
         var product = (Products)grid.Rows[row].DataBoundItem;
@@ -137,7 +137,7 @@ public class DesktopProgramTests
 
         Type(grid, row, "prod_name", "Edited " + name);
         Desktop.Find<Button>(form, "buttonAdd").PerformClick();
-        Type(grid, grid.CurrentCell.RowIndex, "prod_name", "Unsaved " + name);
+        Type(grid, grid.Rows.Count - 1, "prod_name", "Unsaved " + name);
         List<string> boxes = Desktop.AnswerMessageBoxes(form.Close, "No");
 
         Assert.Equal(new[] { EtLogStrings.FormProducts_MessageSaveChangesTitle }, boxes);
@@ -163,10 +163,10 @@ public class DesktopProgramTests
         using (var db = new EtLogEntities())
             companies = db.Companies.Count();
         Desktop.Find<Button>(form, "buttonAdd").PerformClick();
-        Type(grid, grid.CurrentCell.RowIndex, "com_symbol", symbol);
+        Type(grid, grid.Rows.Count - 1, "com_symbol", symbol);
         Desktop.Find<Button>(form, "buttonSave").PerformClick();
         Desktop.Find<Button>(form, "buttonAdd").PerformClick();
-        Type(grid, grid.CurrentCell.RowIndex, "com_symbol", "Unsaved " + symbol);
+        Type(grid, grid.Rows.Count - 1, "com_symbol", "Unsaved " + symbol);
         Desktop.AnswerMessageBoxes(form.Close, "No");
 
         using (var db = new EtLogEntities())
