@@ -33,12 +33,9 @@ namespace EtLogModel
                             e.State = EntityState.Detached;
                             break;
                         // Reload refetches the row from the database and makes a deleted entity
-                        // Unchanged again.
+                        // Unchanged again; a modified one loses the pending update and the edited
+                        // values in memory.
                         case EntityState.Deleted:
-                            e.Reload();
-                            Result = true;
-                            break;
-                        // Reloading drops the pending update and the edited values in memory.
                         case EntityState.Modified:
                             e.Reload();
                             Result = true;
