@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using EtLogModel;
@@ -15,9 +16,9 @@ static class Desktop
 {
     /// <summary>
     /// Runs the action; each message box that comes up meanwhile is answered with the button of
-    /// that text, or closed. Returns the boxes' captions.
+    /// that text, or closed. Returns the boxes' captions; their messages go to texts.
     /// </summary>
-    public static List<string> AnswerMessageBoxes(Action action, string answer = null)
+    public static List<string> AnswerMessageBoxes(Action action, string answer = null, List<string> texts = null)
     {
         var captions = new List<string>();
         var timer = new System.Windows.Forms.Timer { Interval = 100 };
@@ -26,6 +27,7 @@ static class Desktop
             foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
             {
                 captions.Add(box.Text);
+                texts?.Add((string)box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box));
                 Button button = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text == answer);
                 if (button != null) button.PerformClick();
                 else box.Close();

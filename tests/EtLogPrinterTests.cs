@@ -13,13 +13,13 @@ public class EtLogPrinterTests
     static readonly Products Product = new Products { prod_name = "Test product", prod_gtin = "05901234123457", prod_numberinpackage = 12, prod_netweight = 1.5m, prod_symbol = "TP-1" };
     static readonly Companies Recipient = new Companies { com_short_name = "Recipient Ltd", com_addr_city = "Gdansk" };
 
-    static long StoredCounter()
+    public static long StoredCounter()
     {
         using (var db = new EtLogEntities())
             return db.SSCCCounters.Single(c => c.NIFs.nif_active == true && c.cnt_active).cnt_value;
     }
 
-    static string Sscc(long counter)
+    public static string Sscc(long counter)
     {
         string number = "0" + "5900009933" + counter.ToString().PadLeft(6, '0');
         return number + NorveNex.GS1Tools.CalcControlDigit(number + "0");

@@ -234,6 +234,8 @@ namespace EtLogLaserPrint
         public static void Print()
         {
             InPrint = true;
+            // Mono's PrintPreviewControl leaves its preview controller on the document it showed.
+            CurrentDocument.PrintController = new StandardPrintController();
             CurrentDocument.Print();
         }
 
@@ -388,7 +390,9 @@ namespace EtLogLaserPrint
                                     e.Graphics.DrawLine(new Pen(Brushes.Black, 0.2f), coordX, coordY + barcode.position.Y + 15, coordX + width, coordY + barcode.position.Y + 15);
                                 }
 
-                                e.Graphics.DrawImage(image, new PointF(posX, barcode.position.Y + coordY));
+                                // The size is given in millimetres: libgdiplus (Mono) takes the
+                                // pixels of an image drawn at a point for page units.
+                                e.Graphics.DrawImage(image, posX, barcode.position.Y + coordY, image.Width / e.Graphics.DpiX * 25.4f, image.Height / e.Graphics.DpiY * 25.4f);
                                 #endregion
 
                                 #region Red frame
@@ -498,7 +502,7 @@ namespace EtLogLaserPrint
                                         posX = coordX + width - (float)s.Width / e.Graphics.DpiX * 25.4f;
                                         break;
                                 }
-                                e.Graphics.DrawImage(s, new PointF(posX, CurrentTemplate.qrcode.position.Y + coordY));
+                                e.Graphics.DrawImage(s, posX, CurrentTemplate.qrcode.position.Y + coordY, s.Width / e.Graphics.DpiX * 25.4f, s.Height / e.Graphics.DpiY * 25.4f);
                             }
 
                         }                        

@@ -2,6 +2,7 @@ using EtLogLaserPrint;
 using EtLogModel;
 using EtLogResources.Resources.Localization;
 using TaltaLin;
+using SelneVio;
 using System;
 using System.Collections.Generic;
 using System.Data.Entity;
@@ -71,10 +72,12 @@ namespace EtLogNETDesktop
             }
 
             // With force set, the recipients form is opened or activated through the main form and
-            // its first selected row is read.
+            // its first selected row, if any, is read.
             if (force)
             {
                 (Application.OpenForms["FormMain"] as FormMain).formRecipients = (Application.OpenForms["FormMain"] as FormMain).ShowOrActivateForm((Application.OpenForms["FormMain"] as FormMain).formRecipients);
+                if ((Application.OpenForms["FormMain"] as FormMain).formRecipients.dataGridViewCompanies.SelectedRows.Count == 0)
+                    return null;
                 int com_id = Int32.Parse((Application.OpenForms["FormMain"] as FormMain).formRecipients.dataGridViewCompanies.SelectedRows[0].Cells["com_id"].Value.ToString());
                 recipient = DataObjects.DbContext.Companies.Where(c => c.com_id == com_id).FirstOrDefault();
             }
@@ -314,6 +317,24 @@ namespace EtLogNETDesktop
             {
                 EtLogLaserPrint.EtLogPrinter.Max8006 = (int)Product.prod_numberinset;
                 EtLogLaserPrint.EtLogPrinter.Current8006 = 0;
+            }
+
+            // A template with a QR code gets a Label; each GTIN of the chosen mix, with its AIs,
+            // becomes one of its products, and EtLogPrinter adds the SSCC.
+            Label = null;
+            if (Template.qrcode != null)
+            {
+                Label = new LabelClass(Config.Get("SelectedLabelTemplate"), selectedPrinterName);
+                Mix mix = comboBoxMix.SelectedItem as Mix;
+                if (mix != null)
+                    foreach (GTINs gtin in mix.GTINs)
+                    {
+                        ProductClass product = new ProductClass();
+                        product.AIs.Add("01", gtin.gts_gtin);
+                        foreach (AIs ai in gtin.AIs)
+                            product.AIs.Add(ai.ais_ai, ai.ais_value);
+                        Label.Products.Add(product);
+                    }
             }
 
             // The label must be assigned before the preview renders, because $ spec replacement

@@ -309,6 +309,9 @@ namespace EtLogNETDesktop
 
         private void FormLabelPrintPreview_Load(object sender, EventArgs e)
         {
+            // The mixed pallets, shown by their SSCC, from which a QR template takes its products.
+            comboBoxMix.DisplayMember = "mix_sscc";
+            comboBoxMix.Items.AddRange(DataObjects.DbContext.Mix.Include("GTINs.AIs").ToArray());
         }
 
         private void CreateAdHocControl(LAdHoc adhoc)
