@@ -29,8 +29,7 @@ public class LabelClassTests
         Assert.Contains("Mixed pallet", text);
         Assert.Contains("05901234123457", text);
         Assert.Equal("[FNC1]00" + Sscc, ILiMBarcoder.Barcoder.Symbols);
-        var qr = new ZXing.BarcodeReader().Decode((Bitmap)label.GetImage(300, 300, 300, 300));
-        Assert.Equal("0,0#18#" + Sscc + "01,0,17,14,3102,20#26#05901234123457270331001800", qr.Text);
+        Assert.Equal("0,0#18#" + Sscc + "01,0,17,14,3102,20#26#05901234123457270331001800", QRTests.Decode(label.GetImage(300, 300, 300, 300)));
     }
 
     [Fact]

@@ -7,7 +7,7 @@ using ZXing;
 
 public class QRTests
 {
-    static string Decode(Image image) =>
+    public static string Decode(Image image) =>
         new BarcodeReader { Options = { PossibleFormats = new[] { BarcodeFormat.QR_CODE } } }.Decode((Bitmap)image).Text;
 
     [Fact]
