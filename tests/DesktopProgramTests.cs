@@ -108,7 +108,7 @@ public class DesktopProgramTests
     }
 
     [Fact]
-    public void ProductsSavedAreInTheDatabaseAndUnsavedEditsAreDiscarded()
+    public void ProductsSavedAndDeletedReachTheDatabaseAndUnsavedEditsAreDiscarded()
     {
         FormMain main = Desktop.StartInDemoMode();
         MenuItem(main, "produktyToolStripMenuItem").PerformClick();
@@ -135,6 +135,13 @@ public class DesktopProgramTests
             Assert.Equal(country, db.Products.Single(p => p.prod_name == name).country_id);
         }
 
+        Assert.Empty(Desktop.AnswerMessageBoxes(form.Close));
+
+        // In a window opened a second time, No restores the edit and drops the added row.
+        MenuItem(main, "produktyToolStripMenuItem").PerformClick();
+        form = main.formProducts;
+        grid = form.dataGridViewProducts;
+        row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == product).Index;
         Type(grid, row, "prod_name", "Edited " + name);
         Desktop.Find<Button>(form, "buttonAdd").PerformClick();
         Type(grid, grid.Rows.Count - 1, "prod_name", "Unsaved " + name);
@@ -146,6 +153,19 @@ public class DesktopProgramTests
         Assert.DoesNotContain(DataObjects.DbContext.Products.Local, p => p.prod_name == "Unsaved " + name);
         using (var db = new EtLogEntities())
             Assert.Equal(1, db.Products.Count(p => p.prod_name.EndsWith(name)));
+
+        // And there Delete, then Save, removes the row from the database.
+        MenuItem(main, "produktyToolStripMenuItem").PerformClick();
+        form = main.formProducts;
+        grid = form.dataGridViewProducts;
+        row = grid.Rows.Cast<DataGridViewRow>().Single(r => r.DataBoundItem == product).Index;
+        Assert.Equal(name, grid.Rows[row].Cells["prod_name"].Value);
+        grid.CurrentCell = grid.Rows[row].Cells["prod_name"];
+        Desktop.Find<Button>(form, "buttonDelete").PerformClick();
+        Desktop.Find<Button>(form, "buttonSave").PerformClick();
+        using (var db = new EtLogEntities())
+            Assert.Equal(0, db.Products.Count(p => p.prod_name.EndsWith(name)));
+        form.Close();
     }
 
     [Fact]

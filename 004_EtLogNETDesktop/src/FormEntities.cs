@@ -84,5 +84,13 @@ namespace EtLogNETDesktop
             }
             base.OnFormClosing(e);
         }
+
+        // A closed window lets go of the shared list: under Mono its grid would throw on every
+        // later change of that list.
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            rows.DataSource = null;
+            base.OnFormClosed(e);
+        }
     }
 }
