@@ -36,7 +36,7 @@ public class DatabaseTests
     {
         // The program reads countries.csv from its working folder.
         Directory.SetCurrentDirectory(Config.Get("AppPath"));
-        DataObjects.DbContext = new EtLogEntities();
+        Desktop.NewStart();
         Execute("DROP TABLE IF EXISTS Countries; ALTER TABLE Companies DROP COLUMN com_country;");
         Assert.DoesNotContain("com_country", Columns("Companies"));
 

@@ -46,6 +46,17 @@ static class Desktop
     }
 
     /// <summary>
+    /// As the program starts anew: no window of the last start stays open, bound to the old
+    /// shared context, and the context is new.
+    /// </summary>
+    public static void NewStart()
+    {
+        foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+            form.Close();
+        DataObjects.DbContext = new EtLogEntities();
+    }
+
+    /// <summary>
     /// The program's main window, opened as the program starts it if it is not open: without key
     /// and licence settings the licence check puts it in demo mode, behind which the tests run.
     /// </summary>

@@ -48,13 +48,12 @@ public class DesktopProgramTests
     [Fact]
     public void StartBringsTheDatabaseUpToDateAndRunsInDemoModeWithoutALicence()
     {
-        (Application.OpenForms["FormMain"] as Form)?.Close();
         Config.Set("key", "");
         Config.Set("licence", "");
         // A new database under a new program, started from its folder (countries.csv): the
         // shared context knows no countries yet.
         Directory.SetCurrentDirectory(Config.Get("AppPath"));
-        DataObjects.DbContext = new EtLogEntities();
+        Desktop.NewStart();
         using (var db = new EtLogEntities())
             db.Database.ExecuteSqlCommand("DELETE FROM Countries");
         UserInfo.lic_is_demo = false;
