@@ -4,6 +4,7 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using EtLogModel;
 using EtLogNETDesktop;
@@ -58,6 +59,20 @@ public class LabelPreviewTests
         return preview;
     }
 
+    // As a user types into the box: it has the focus, its text selected; each key comes to its
+    // edit box as WM_KEYDOWN, WM_CHAR and WM_KEYUP; then the focus moves on.
+    static void Type(NumericUpDown box, string text, Control next)
+    {
+        box.Focus();
+        box.Select(0, box.Text.Length);
+        TextBox edit = box.Controls.OfType<TextBox>().Single();
+        MethodInfo wndProc = typeof(TextBox).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+        foreach (char key in text)
+            foreach (int message in new[] { 0x100, 0x102, 0x101 })
+                wndProc.Invoke(edit, new object[] { Message.Create(edit.Handle, message, (IntPtr)key, IntPtr.Zero) });
+        next.Focus();
+    }
+
     // Generate; the preview is drawn, which enables Print.
     static Button Generate(FormLabelPrintPreview preview, List<string> texts = null)
     {
@@ -82,9 +97,10 @@ public class LabelPreviewTests
             Assert.Equal(DateTime.Today.AddDays(10), Desktop.Find<DateTimePicker>(preview, "dateTimePickerDateAI").Value.Date);
             Assert.Equal("2", Desktop.Find<Label>(preview, "labelLabelsPerSSCC").Text);
 
-            Desktop.Find<TextBox>(preview, "temp_lot").Text = "L-7";
+            var lot = Desktop.Find<TextBox>(preview, "temp_lot");
+            lot.Text = "L-7";
             Desktop.Find<NumericUpDown>(preview, "numericUpDownSSCC").Value = 3;
-            Desktop.Find<NumericUpDown>(preview, "numericUpDownNumberInPackage").Value = 10;
+            Type(Desktop.Find<NumericUpDown>(preview, "numericUpDownNumberInPackage"), "10", lot);
             Assert.True(Generate(preview).Enabled);
 
             Assert.Equal("0015.00", weight.Text);
@@ -104,6 +120,7 @@ public class LabelPreviewTests
                 timer.Start();
                 menu["toolStripMenuItemBarcodeSymbols"].PerformClick();
             }
+            Assert.EndsWith("3710", symbols[0]);
             Assert.Equal("[FNC1]310200150010L-7", symbols[1]);
             Assert.StartsWith("[FNC1]00", symbols[2]);
 

@@ -37,7 +37,7 @@ namespace EtLogNETDesktop
             this.labelDateAI = new System.Windows.Forms.Label();
             this.dateTimePickerDateAI = new System.Windows.Forms.DateTimePicker();
             this.labelNumberOfItems = new System.Windows.Forms.Label();
-            this.numericUpDownNumberInPackage = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownNumberInPackage = new TypedNumericUpDown();
             this.label310 = new System.Windows.Forms.Label();
             this.textBox310 = new System.Windows.Forms.MaskedTextBox();
             this.label311 = new System.Windows.Forms.Label();
