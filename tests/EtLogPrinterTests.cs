@@ -1,8 +1,11 @@
 using System;
 using System.Diagnostics;
+using System.Drawing;
+using System.Globalization;
 using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using EtLogLaserPrint;
 using EtLogModel;
 using TaltaLin;
@@ -89,11 +92,25 @@ public class EtLogPrinterTests
         Assert.Contains("DEMO Sp. z o.o.", text);
         Assert.Contains("(00)" + Sscc(counter + 3), text);
         Assert.Contains("SSCC 3/3", text);
-        Assert.Contains("etykieta 6/6", text);
+        // On the pages after the first the PDF printer cuts the right label of a landscape page
+        // (README), so the last label that shows is the fifth.
+        Assert.Contains("etykieta 5/6", text);
         Assert.Contains("str. 3/3", text);
         Assert.Contains("18 kg", text);
         Assert.Contains("LOT: L-42", text);
         Assert.Contains("DEMO", text);
+        AssertAtTemplatePosition(pdf, "Recipient", template.datafields.OfType<LDataField>().First(f => f.source == "com_short_name"));
+    }
+
+    /// <summary>
+    /// The word, the first that the PDF holds, starts within 1.5 mm of the field's position in the
+    /// template (on the first label of a page without hard margins).
+    /// </summary>
+    public static void AssertAtTemplatePosition(string pdf, string word, LDataField field)
+    {
+        Match box = Regex.Match(PdfText(pdf, "-bbox"), "xMin=\"([0-9.]+)\" yMin=\"([0-9.]+)\"[^>]*>" + word + "<");
+        Assert.InRange(double.Parse(box.Groups[1].Value, CultureInfo.InvariantCulture) / 72 * 25.4, field.position.X - 1.5, field.position.X + 1.5);
+        Assert.InRange(double.Parse(box.Groups[2].Value, CultureInfo.InvariantCulture) / 72 * 25.4, field.position.Y - 1.5, field.position.Y + 1.5);
     }
 
     [Fact]
@@ -115,9 +132,9 @@ public class EtLogPrinterTests
         Assert.Contains("Empty AI found. Source:prod_name", File.ReadAllText(log));
     }
 
-    public static string PdfText(string pdf)
+    public static string PdfText(string pdf, string layout = "-raw")
     {
-        var p = Process.Start(new ProcessStartInfo("pdftotext", "-raw \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
+        var p = Process.Start(new ProcessStartInfo("pdftotext", layout + " \"" + pdf + "\" -") { RedirectStandardOutput = true, UseShellExecute = false });
         string text = p.StandardOutput.ReadToEnd();
         p.WaitForExit();
         return text;

@@ -1,4 +1,5 @@
 using System.Drawing;
+using System.Linq;
 using SelneVio;
 using Xunit;
 
@@ -28,6 +29,7 @@ public class LabelClassTests
         Assert.Contains("Recipient Ltd", text);
         Assert.Contains("Mixed pallet", text);
         Assert.Contains("05901234123457", text);
+        EtLogPrinterTests.AssertAtTemplatePosition(pdf, "Sender", new EtLogModel.LTemplate().Load("Demo template 2x2").datafields.OfType<EtLogModel.LDataField>().First(f => f.source == "cus_short_name"));
         Assert.Equal("[FNC1]00" + Sscc, ILiMBarcoder.Barcoder.Symbols);
         Assert.Equal("0,0#18#" + Sscc + "01,0,17,14,3102,20#26#05901234123457270331001800", QRTests.Decode(label.GetImage(300, 300, 300, 300)));
     }

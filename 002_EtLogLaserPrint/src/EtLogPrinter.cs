@@ -256,7 +256,7 @@ namespace EtLogLaserPrint
                 // because PageUnit is set to Millimeter above. For example, 25 gives 6.35 mm.
                 float marginTop = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / (float)100 * 25.4f;
                 float marginLeft = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / (float)100 * 25.4f;
-                float marginBottom = (e.Graphics.MeasureString("EtLog 2 © Northwind Logistics Lab", new Font("Calibri", 4)).Height + marginTop + 3.5f);
+                float marginBottom = (LabelClass.MeasureText("EtLog 2 © Northwind Logistics Lab", new Font("Calibri", 4)).Height + marginTop + 3.5f);
                 for (int row = 0; row < CurrentTemplate.pagesetup.rows; row++)
                     for (int column = 0; column < CurrentTemplate.pagesetup.columns; column++)
                     {
@@ -278,7 +278,7 @@ namespace EtLogLaserPrint
 
                         #region Terminate line
                         e.Graphics.DrawLine(new Pen(System.Drawing.Brushes.Black, 0.05f), new PointF(coordX, labelTerminate1), new PointF(coordX + 50, labelTerminate1));
-                        e.Graphics.DrawString("EtLog © Northwind Logistics Lab", new Font("Calibri", 4), System.Drawing.Brushes.Black, coordX + 4, labelTerminate1);
+                        LabelClass.DrawText(e.Graphics, "EtLog © Northwind Logistics Lab", new Font("Calibri", 4), System.Drawing.Brushes.Black, new PointF(coordX + 4, labelTerminate1));
                         #endregion
 
                         
@@ -307,7 +307,7 @@ namespace EtLogLaserPrint
 
                             FontStyle fs = field.font.bold == true ? FontStyle.Bold : FontStyle.Regular;
                             System.Drawing.Font f = new Font(field.font.name, field.font.size, fs);
-                            e.Graphics.DrawString(Value, f, Brushes.Black, new PointF((coordX + field.position.X), (coordY + field.position.Y)));
+                            LabelClass.DrawText(e.Graphics, Value, f, Brushes.Black, new PointF((coordX + field.position.X), (coordY + field.position.Y)));
                         }
                         #endregion
 
@@ -420,13 +420,13 @@ namespace EtLogLaserPrint
                                     float fontsize_height = image.Height * 0.7f * 72 / e.Graphics.DpiY;
                                     float fontsize_width = image.Width * 0.7f * 72 / e.Graphics.DpiX;
                                     System.Drawing.Font f = new Font(barcode.barcodelabel.font.name, fontsize_width < fontsize_height ? fontsize_width : fontsize_height, fs);
-                                    SizeF stringSize = e.Graphics.MeasureString("DEMO", f);
+                                    SizeF stringSize = LabelClass.MeasureText("DEMO", f);
 
                                     float y1 = stringSize.Height / (e.Graphics.DpiY / 25.4f) / 20;
                                     float x1 = image.Width / (e.Graphics.DpiX / 25.4f);
                                     float x2 = image.Height / (e.Graphics.DpiY / 25.4f);
                                     
-                                    e.Graphics.DrawString("DEMO", f, Brushes.White, new PointF(posX + x1 / 2 - stringSize.Width / 2, barcode.position.Y + coordY));
+                                    LabelClass.DrawText(e.Graphics, "DEMO", f, Brushes.White, new PointF(posX + x1 / 2 - stringSize.Width / 2, barcode.position.Y + coordY));
 
                                 }
                                 #endregion
@@ -436,11 +436,11 @@ namespace EtLogLaserPrint
                                 {
                                     FontStyle fs = barcode.barcodelabel.font.bold == true ? FontStyle.Bold : FontStyle.Regular;
                                     System.Drawing.Font f = new Font(barcode.barcodelabel.font.name, barcode.barcodelabel.font.size, fs);
-                                    SizeF size = e.Graphics.MeasureString(AIsValue, f);
+                                    SizeF size = LabelClass.MeasureText(AIsValue, f);
                                     float PrintedBarcodeWidth = (float)(image.Width / (e.Graphics.DpiX / 25.4f));
                                     // The human-readable text is centred under the bars, with
                                     // barcode.height taken as the offset below the barcode's top.
-                                    e.Graphics.DrawString(AIsValue, f, Brushes.Black, new PointF(posX + PrintedBarcodeWidth / 2 - size.Width / 2, barcode.position.Y + coordY + barcode.height));
+                                    LabelClass.DrawText(e.Graphics, AIsValue, f, Brushes.Black, new PointF(posX + PrintedBarcodeWidth / 2 - size.Width / 2, barcode.position.Y + coordY + barcode.height));
                                 }
                                 #endregion
 

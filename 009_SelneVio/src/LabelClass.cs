@@ -82,7 +82,7 @@ namespace SelneVio
             // PageUnit. For example, 25 gives 0.25 in = 6.35 mm.
             float HardMarginX = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / 100f * 25.4f;
             float HardMarginY = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / 100f * 25.4f;
-            float CodeSize = e.Graphics.MeasureString("EtLog 2 © Example Labs", new Drawing.Font("Calibri", 4)).Height + HardMarginX + 3.5f;
+            float CodeSize = MeasureText("EtLog 2 © Example Labs", new Drawing.Font("Calibri", 4)).Height + HardMarginX + 3.5f;
 
             int CurrentColumn = 0;
             int CurrentRow = 0;
@@ -98,7 +98,7 @@ namespace SelneVio
 
             //footer
             e.Graphics.DrawLine(new Drawing.Pen(Drawing.Brushes.Black, 0.05f), new PointF(StartX, FooterY), new PointF(StartX + 50, FooterY));
-            e.Graphics.DrawString("EtLog © Example Labs", new Drawing.Font("Calibri", 4), Brushes.Black, new PointF(StartX + 4, FooterY));
+            DrawText(e.Graphics, "EtLog © Example Labs", new Drawing.Font("Calibri", 4), Brushes.Black, new PointF(StartX + 4, FooterY));
 
             foreach (var field in this.CurrentTemplate.datafields)
             {
@@ -110,7 +110,7 @@ namespace SelneVio
                 string value = this.GetFieldValue(dataField, 0);
                 var stringFormat = new Drawing.StringFormat(Drawing.StringFormatFlags.LineLimit);
                 var fontStyle = dataField.font.bold ? Drawing.FontStyle.Bold: Drawing.FontStyle.Regular;
-                e.Graphics.DrawString(value, new Drawing.Font(dataField.font.name, dataField.font.size, fontStyle), Brushes.Black, new PointF(dataField.position.X + StartX, dataField.position.Y + StartY));
+                DrawText(e.Graphics, value, new Drawing.Font(dataField.font.name, dataField.font.size, fontStyle), Brushes.Black, new PointF(dataField.position.X + StartX, dataField.position.Y + StartY));
             }
 
             foreach (EtLogModel.LBarCodeRow row in this.CurrentTemplate.barcoderows)
@@ -171,8 +171,10 @@ namespace SelneVio
                                 break;
                         }
                         // The image is drawn before the width check, so an oversized barcode is
-                        // already on the page when the exception is thrown.
-                        e.Graphics.DrawImage(barcodeImage, new PointF(xPosition, row.position.Y + StartY));
+                        // already on the page when the exception is thrown. Its size is given in
+                        // millimetres: libgdiplus (Mono) takes the pixels of an image drawn at a
+                        // point for page units.
+                        e.Graphics.DrawImage(barcodeImage, xPosition, row.position.Y + StartY, barcodeImage.Width / e.Graphics.DpiX * 25.4f, barcodeImage.Height / e.Graphics.DpiY * 25.4f);
 
                         if (xPosition + (float)barcodeImage.Width / e.Graphics.DpiX * 25.4f + HardMarginY > StartX + PageWidhtInOnePrint)
                             throw new EtLogException("Barcode too large.");
@@ -181,14 +183,14 @@ namespace SelneVio
                         {
                             Drawing.FontStyle fStyle = row.barcodelabel.font.bold ? Drawing.FontStyle.Bold : Drawing.FontStyle.Regular;
                             var barcodeFont = new Drawing.Font(row.barcodelabel.font.name, row.barcodelabel.font.size, fStyle);
-                            var stringsSize = e.Graphics.MeasureString(keyvalueString, barcodeFont);
+                            var stringsSize = MeasureText(keyvalueString, barcodeFont);
 
                             // The same pixel-to-millimetre conversion as above; the caption is
                             // centred under the barcode and placed row.height below the barcode's
                             // top.
                             float barcodeWidth = (float)barcodeImage.Width / (e.Graphics.DpiX / 25.4f);
 
-                            e.Graphics.DrawString(keyvalueString, barcodeFont, Drawing.Brushes.Black, new PointF(xPosition + barcodeWidth / 2f - stringsSize.Width / 2f, row.position.Y + StartY + row.height));
+                            DrawText(e.Graphics, keyvalueString, barcodeFont, Drawing.Brushes.Black, new PointF(xPosition + barcodeWidth / 2f - stringsSize.Width / 2f, row.position.Y + StartY + row.height));
                         }
                     }
                 }
@@ -234,7 +236,7 @@ namespace SelneVio
                         break;
                 }
 
-                e.Graphics.DrawImage(qrImage, new PointF(xPosition, this.CurrentTemplate.qrcode.position.Y + StartY));
+                e.Graphics.DrawImage(qrImage, xPosition, this.CurrentTemplate.qrcode.position.Y + StartY, qrImage.Width / e.Graphics.DpiX * 25.4f, qrImage.Height / e.Graphics.DpiY * 25.4f);
             }
             
             // After the first label the counter is at least 1, so HasMorePages is always false and
@@ -248,6 +250,34 @@ namespace SelneVio
             else
             {
                 e.HasMorePages = true;
+            }
+        }
+
+        /// <summary>
+        /// Draws the text with its top left corner at the point, in the page units of the graphics.
+        /// libgdiplus (Mono) takes the point of DrawString in device units but honours the world
+        /// transform, so the point is given by the transform.
+        /// </summary>
+        public static void DrawText(Drawing.Graphics graphics, string text, Drawing.Font font, Drawing.Brush brush, PointF point)
+        {
+            Drawing.Drawing2D.GraphicsState state = graphics.Save();
+            graphics.TranslateTransform(point.X, point.Y);
+            graphics.DrawString(text, font, brush, 0, 0);
+            graphics.Restore(state);
+        }
+
+        /// <summary>
+        /// The size of the text in millimetres. libgdiplus (Mono) measures in device units whatever
+        /// the page unit, so the text is measured on a bitmap and turned into millimetres by its
+        /// resolution.
+        /// </summary>
+        public static SizeF MeasureText(string text, Drawing.Font font)
+        {
+            using (var bitmap = new Drawing.Bitmap(1, 1))
+            using (var graphics = Drawing.Graphics.FromImage(bitmap))
+            {
+                SizeF size = graphics.MeasureString(text, font);
+                return new SizeF(size.Width / graphics.DpiX * 25.4f, size.Height / graphics.DpiY * 25.4f);
             }
         }
 
