@@ -92,9 +92,7 @@ public class EtLogPrinterTests
         Assert.Contains("DEMO Sp. z o.o.", text);
         Assert.Contains("(00)" + Sscc(counter + 3), text);
         Assert.Contains("SSCC 3/3", text);
-        // On the pages after the first the PDF printer cuts the right label of a landscape page
-        // (README), so the last label that shows is the fifth.
-        Assert.Contains("etykieta 5/6", text);
+        Assert.Contains("etykieta 6/6", text);
         Assert.Contains("str. 3/3", text);
         Assert.Contains("18 kg", text);
         Assert.Contains("LOT: L-42", text);

@@ -126,7 +126,7 @@ public class LabelPreviewTests
 
             var texts = new List<string>();
             Desktop.AnswerMessageBoxes(menu["pageSettingsToolStripMenuItem"].PerformClick, texts: texts);
-            Assert.Matches(@"^Page width: 209[.,]\d+\r\nPage height: 296[.,]\d+$", texts.Single());
+            Assert.Matches(@"^Page width: 296[.,]\d+\r\nPage height: 209[.,]\d+$", texts.Single());
         }
         finally { preview.Close(); }
     }

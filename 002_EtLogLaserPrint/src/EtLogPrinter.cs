@@ -189,6 +189,13 @@ namespace EtLogLaserPrint
                 PageWidth = CurrentDocument.DefaultPageSettings.PaperSize.Width;
                 PageHeight = CurrentDocument.DefaultPageSettings.PaperSize.Height;
             }
+            // Mono lays a landscape page out turned and still asks CUPS to turn it, which turns and
+            // cuts every page after the first; the same page as portrait paper is printed whole.
+            if (CurrentTemplate.pagesetup.landscape && Type.GetType("Mono.Runtime") != null)
+            {
+                CurrentDocument.DefaultPageSettings.PaperSize = new PaperSize(CurrentPaperSize.PaperName, PageWidth, PageHeight);
+                CurrentDocument.DefaultPageSettings.Landscape = false;
+            }
 
             // FormSource is set on both the document and the printer defaults, so both select the
             // same paper source.
@@ -456,7 +463,7 @@ namespace EtLogLaserPrint
                             {
                                 LImage image = g as LImage;
                                 Image img = Image.FromFile(image.path);
-                                e.Graphics.DrawImage(img, new PointF(image.leftupper.X + coordX, image.leftupper.Y + coordY));
+                                e.Graphics.DrawImage(img, image.leftupper.X + coordX, image.leftupper.Y + coordY, img.Width / img.HorizontalResolution * 25.4f, img.Height / img.VerticalResolution * 25.4f);
                             }
                             if (g.GetType().Equals(typeof(LLine)))
                             {
