@@ -99,13 +99,17 @@ public class LabelPreviewTests
 
             var lot = Desktop.Find<TextBox>(preview, "temp_lot");
             lot.Text = "L-7";
-            Desktop.Find<NumericUpDown>(preview, "numericUpDownSSCC").Value = 3;
+            var ssccs = Desktop.Find<NumericUpDown>(preview, "numericUpDownSSCC");
+            Type(ssccs, "3", lot);
             Type(Desktop.Find<NumericUpDown>(preview, "numericUpDownNumberInPackage"), "10", lot);
             Assert.True(Generate(preview).Enabled);
 
             Assert.Equal("0015.00", weight.Text);
             Assert.Equal(new object[] { 1, 2, 3 }, Desktop.Find<ComboBox>(preview, "comboBoxPage").Items.Cast<object>());
             Assert.Equal("3", Desktop.Find<Label>(preview, "labelTotalSSCC").Text);
+            Type(ssccs, "2", lot);
+            Generate(preview);
+            Assert.Equal(new object[] { 1, 2 }, Desktop.Find<ComboBox>(preview, "comboBoxPage").Items.Cast<object>());
 
             ToolStripItemCollection menu = Desktop.Find<PrintPreviewControl>(preview, "printPreviewControl").ContextMenuStrip.Items;
             var symbols = new List<string>();

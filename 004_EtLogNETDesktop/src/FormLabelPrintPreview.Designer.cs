@@ -22,10 +22,10 @@ namespace EtLogNETDesktop
             this.labelTotalSSCC = new System.Windows.Forms.Label();
             this.pictureBoxPage = new System.Windows.Forms.PictureBox();
             this.labelNumberOfSSCC = new System.Windows.Forms.Label();
-            this.numericUpDownSSCC = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownSSCC = new TypedNumericUpDown();
             this.pictureBoxNumberOfSSCC = new System.Windows.Forms.PictureBox();
             this.labelLabels = new System.Windows.Forms.Label();
-            this.numericUpDownLabelsPerSSCC = new System.Windows.Forms.NumericUpDown();
+            this.numericUpDownLabelsPerSSCC = new TypedNumericUpDown();
             this.labelLabelsPerSSCC = new System.Windows.Forms.Label();
             this.pictureBoxNIFs = new System.Windows.Forms.PictureBox();
             this.labelMix = new System.Windows.Forms.Label();

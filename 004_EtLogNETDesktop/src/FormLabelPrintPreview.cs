@@ -503,10 +503,11 @@ namespace EtLogNETDesktop
     }
 
     /// <summary>
-    /// The "Items in package" box. Under Mono, NumericUpDown leaves ChangingText set when the text
-    /// that it writes back after reading a typed value (Value, which the handlers above read while
-    /// a key is typed) equals the text there, so the next typed digit is not taken as an edit and
-    /// Value keeps the old count. .NET clears it there, as this does.
+    /// The "Items in package", "Number of SSCC" and "Labels per SSCC" boxes. Under Mono, NumericUpDown
+    /// leaves ChangingText set when the text that it writes back after reading a typed value (Value,
+    /// which the handlers above read while a key is typed or on Generate) equals the text there,
+    /// so the next typed digit is not taken as an edit and Value keeps the old count. .NET clears it
+    /// there, as this does.
     /// </summary>
     public class TypedNumericUpDown : NumericUpDown
     {
