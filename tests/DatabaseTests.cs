@@ -34,8 +34,8 @@ public class DatabaseTests
     [Fact]
     public void DBUpdateCreatesAMissingTableAndColumnAndSeedsTheCountriesOnce()
     {
-        // The program reads countries.csv from its working folder.
-        Directory.SetCurrentDirectory(Config.Get("AppPath"));
+        // The program reads countries.csv from its own folder, whatever the working folder.
+        Directory.SetCurrentDirectory(Path.GetTempPath());
         Desktop.NewStart();
         Execute("DROP TABLE IF EXISTS Countries; ALTER TABLE Companies DROP COLUMN com_country;");
         Assert.DoesNotContain("com_country", Columns("Companies"));
@@ -44,7 +44,7 @@ public class DatabaseTests
 
         Assert.Equal(new[] { "id", "code", "name" }, Columns("Countries").Take(3));
         Assert.Contains("com_country", Columns("Companies"));
-        int lines = File.ReadAllLines("countries.csv").Length - 1;
+        int lines = File.ReadAllLines(Path.Combine(Config.Get("AppPath"), "countries.csv")).Length - 1;
         using (var db = new EtLogEntities())
         {
             Assert.Equal(lines, db.Countries.Count());
@@ -59,6 +59,11 @@ public class DatabaseTests
             Assert.Equal(lines, db.Countries.Count());
             Assert.Equal("Niderlandy", db.Countries.Single(c => c.code == "528").name);
         }
+
+        // Countries without code 528 leave the other tables to be updated all the same.
+        Execute("DELETE FROM Countries WHERE code = '528'; ALTER TABLE Companies DROP COLUMN com_country;");
+        new DBUpdater().DBUpdate();
+        Assert.Contains("com_country", Columns("Companies"));
     }
 
     [Fact]

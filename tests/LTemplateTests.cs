@@ -42,6 +42,7 @@ public class LTemplateTests
             Assert.Equal(new[] { "02", "00", "3102" }, loaded.AIList);
             Assert.Equal("02", loaded.FindBySource("prod_gtin").iz);
             Assert.Equal("temp_lot", Assert.IsType<LAdHocText>(loaded.datafields[1]).source);
+            Assert.Same(loaded.datafields[1], loaded.FindBySource("temp_lot"));
             Assert.True(loaded.datafields[1].required);
             Assert.Equal("sscc", loaded.FindByAI("00").source);
             Assert.Equal("temp_310", loaded.FindByAI("310").source);

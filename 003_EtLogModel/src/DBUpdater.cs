@@ -60,7 +60,7 @@ namespace EtLogModel
                         var sKeyList = sample.EntitySet.ElementType.KeyMembers.Select(k => k.Name).Concat(new string[] { "id" }); //MÓJ CELOWY HACK - DOPISZĘ ID DO KLUCZY
 
                         string sFieldList = string.Empty;
-                        List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().ToList();
+                        List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().Where(p => !p.GetGetMethod().IsVirtual).ToList();
                         foreach (System.Reflection.PropertyInfo prop in properties)
                         {
                             // For a generic type such as Nullable<int>, the first type argument is
@@ -99,7 +99,7 @@ namespace EtLogModel
                                 {
                                     DfltValue = reader.GetValue(reader.GetOrdinal("dflt_value")).ToString(),
                                     Name = reader.GetValue(reader.GetOrdinal("name")).ToString(),
-                                    NotNull = DfltValue == "0" ? false : true,
+                                    NotNull = reader.GetValue(reader.GetOrdinal("notnull")).ToString() == "0" ? false : true,
                                     Type = reader.GetValue(reader.GetOrdinal("type")).ToString()
                                 });
                                 rowCount++;
@@ -109,7 +109,7 @@ namespace EtLogModel
                         reader.Close();
                         cmd.Dispose();
 
-                        List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().ToList();
+                        List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().Where(p => !p.GetGetMethod().IsVirtual).ToList();
 
                         foreach (System.Reflection.PropertyInfo prop in properties)
                         {
@@ -140,15 +140,15 @@ namespace EtLogModel
         }
 
         /// <summary>
-        /// Seeds countries from countries.csv in the working directory, but only while the table is
-        /// empty. Otherwise it renames code 528.
+        /// Seeds countries from countries.csv in the program folder, but only while the table is
+        /// empty. Otherwise it renames code 528, where there is one.
         /// </summary>
         private void ImportCountries()
         {
             DataObjects.DbContext.Countries.Load();
             if (DataObjects.DbContext.Countries.Count() == 0)
             {
-                using (var reader = new System.IO.StreamReader(@"countries.csv", System.Text.Encoding.GetEncoding("UTF-8")))
+                using (var reader = new System.IO.StreamReader(System.IO.Path.Combine(TaltaLin.Config.Get("AppPath"), "countries.csv"), System.Text.Encoding.GetEncoding("UTF-8")))
                 {
                     var config = new CsvHelper.Configuration.CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture)
                     {
@@ -186,8 +186,11 @@ namespace EtLogModel
             {
                 //zmienimy nazwę z Holland na Niderlandy
                 Countries c = DataObjects.DbContext.Countries.Where(x => x.code == "528").FirstOrDefault();
-                c.name = "Niderlandy";
-                DataObjects.DbContext.SaveChanges();
+                if (c != null)
+                {
+                    c.name = "Niderlandy";
+                    DataObjects.DbContext.SaveChanges();
+                }
             }
         }
 

@@ -206,15 +206,9 @@ namespace EtLogModel
         public LPosition position = new LPosition { X = 0, Y = 0 };
         public LFont font = new LFont { bold = false, name = "Times New Roman", size = 10 };
     }
-    /// <summary>
-    /// Redeclares source and value, hiding the base fields. Code that reaches an LAdHoc through an
-    /// LDataFieldBase reference reads the base copies, which are separate.
-    /// </summary>
     [Serializable]
     public class LAdHoc : LDataFieldBase
     {
-        public string source = string.Empty;
-        public string value = string.Empty;
         public LPosition position = new LPosition {X = 0, Y = 0};
         public LFont font = new LFont {bold = false, name = "Times New Roman", size = 10};
         public string label = string.Empty;
