@@ -204,9 +204,11 @@ public class DesktopProgramTests
     public void SettingsSavedPersistAndUnsavedOnesAreDiscarded()
     {
         Desktop.StartInDemoMode();
+        Config.Set("Language", "de");
         var form = new FormSettings();
         form.Show();
         Application.DoEvents();
+        Assert.Equal(3, Desktop.Find<ComboBox>(form, "comboBoxLanguage").SelectedIndex);
         var nifs = Desktop.Find<ComboBox>(form, "comboBoxNIF");
         var counters = Desktop.Find<DataGridView>(form, "dataGridViewCounters");
         DataGridViewRow nine = counters.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cntprefixdigitDataGridViewTextBoxColumn"].Value == "9");

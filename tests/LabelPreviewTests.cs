@@ -161,8 +161,14 @@ public class LabelPreviewTests
         }
         finally { preview.Close(); }
 
-        main.formProducts.Close();
+        // No product chosen: the products window has no selected row, or is closed.
+        main.formProducts.dataGridViewProducts.ClearSelection();
         var boxes = new List<string>();
+        preview = OpenPreview(main, "Demo template 2x1", boxes);
+        Assert.Equal(new[] { EtLogStrings.FormPreview_NoProductFound }, boxes);
+        preview.Close();
+        main.formProducts.Close();
+        boxes.Clear();
         preview = OpenPreview(main, "Demo template 2x1", boxes);
         Assert.Equal(new[] { EtLogStrings.FormPreview_NoProductFound }, boxes);
         Assert.False(Desktop.Find<Button>(preview, "buttonPrint").Enabled);

@@ -38,7 +38,7 @@ namespace EtLogNETDesktop {
 
                 //update AllFields with found value
                 if (!string.IsNullOrEmpty(outfld) &&
-                      !AllFields.ContainsKey(outfld)) AllFields.Add(outfld, df.GetType() == typeof(LAdHoc) ? fld.label : String.Empty);
+                      !AllFields.ContainsKey(outfld)) AllFields.Add(outfld, df is LAdHoc ? fld.label : String.Empty);
 
                 // add required fields to a string collection
                 if (!string.IsNullOrEmpty(outfld) &&

@@ -39,12 +39,12 @@ namespace EtLogNETDesktop
 
         Products FindProduct()
         {
-            // Returns null when no products form is open. Otherwise it takes the first selected
-            // row of the first one found.
+            // Returns null when no products form with a selected row is open. Otherwise it takes
+            // the first selected row of the first one found.
             Products product = null;
             foreach (Form form in Application.OpenForms)
             {
-                if (form.GetType() == typeof(FormProducts))
+                if (form.GetType() == typeof(FormProducts) && (form as FormProducts).dataGridViewProducts.SelectedRows.Count > 0)
                 {
                     int prod_id = Int32.Parse((form as FormProducts).dataGridViewProducts.SelectedRows[0].Cells["prod_id"].Value.ToString());
                     // Countries is loaded together with the product.
@@ -457,6 +457,7 @@ namespace EtLogNETDesktop
                 control.ForeColor = Form.DefaultForeColor;
             }
 
+            labelMix.ForeColor = Form.DefaultForeColor;
             if (Template.qrcode != null)
                 labelMix.ForeColor = Color.Red;
 
@@ -529,7 +530,7 @@ namespace EtLogNETDesktop
                     case "com_email":
                         if (Recipient == null || string.IsNullOrEmpty(Recipient.com_email))
                         {
-                            missingFields.Add(EtLogStrings.Field_com_gln + " (" + EtLogStrings.General_RecipientLabel + ")");
+                            missingFields.Add(EtLogStrings.Field_com_email + " (" + EtLogStrings.General_RecipientLabel + ")");
                             missingRecipient = true;
                         }
                         break;

@@ -23,6 +23,7 @@ namespace EtLogNETDesktop
 
         private string currentLanguage = string.Empty;
         private object oldEditorValue;
+        private bool changedBeforeEdit;
 
         private bool inEdit = false;
 
@@ -104,14 +105,14 @@ namespace EtLogNETDesktop
         private void dataGridViewCounters_CurrentCellDirtyStateChanged(object sender, EventArgs e)
         {
             // Compares the editor's text with the value captured when editing began, so typing the
-            // original value back clears the flag and disables Save again.
+            // original value back gives the flag the state it had before this edit.
             if (dataGridViewCounters.CurrentCell.EditedFormattedValue.Equals(oldEditorValue) == false)
             {
                 DataChanged = true;
             }
             else
             {
-                DataChanged = false;
+                DataChanged = changedBeforeEdit;
             }
         }
 
@@ -148,6 +149,7 @@ namespace EtLogNETDesktop
             // Captured here and read by the dirty-state and end-edit handlers to tell a real
             // change from an unchanged edit.
             oldEditorValue = dataGridViewCounters.Rows[e.RowIndex].Cells[e.ColumnIndex].Value;
+            changedBeforeEdit = DataChanged;
             InEdit = true;
         }
 
@@ -198,6 +200,9 @@ namespace EtLogNETDesktop
                     break;
                 case "en":
                     comboBoxLanguage.SelectedIndex = 2;
+                    break;
+                case "de":
+                    comboBoxLanguage.SelectedIndex = 3;
                     break;
                 default:    // case "auto"
                     comboBoxLanguage.SelectedIndex = 0;
@@ -357,6 +362,9 @@ namespace EtLogNETDesktop
 
         private void dataGridViewCounters_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
+            // The grid reuses its editing control, so the digit filter is taken off before it is
+            // put on again for the counter column alone.
+            e.Control.KeyPress -= new KeyPressEventHandler(Control_KeyPress);
             if (dataGridViewCounters.CurrentCell.OwningColumn.DataPropertyName == "cnt_value")
             {
                 // Limits typing in the counter column to digits.
