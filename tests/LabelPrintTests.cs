@@ -69,12 +69,15 @@ public class LabelPrintTests
         Assert.Equal("05901234123457", back.Gtin);
         Assert.Equal(123456, back.Serial);
         Assert.Equal(sgtin, GS1.GTIN2SGTINhex("05901234123457", 7, 123456));
+        Assert.Equal("15901234123454", GS1.SGTINhex2GTIN(GS1.GTIN2SGTINhex("15901234123454", 7, 5)).Gtin);
 
         string giai = GS1.ConvertGIAIToEPCHex("930312345678000012", 42);
         Assert.Equal(24, giai.Length);
         Pallet pallet = GS1.ConvertEPCHexToGIAI(giai, 15);
         Assert.Equal("930312345678000012", pallet.Code);
         Assert.Equal(42, pallet.Serial);
+        Assert.Equal("030312345678000012", GS1.ConvertEPCHexToGIAI(GS1.ConvertGIAIToEPCHex("030312345678000012", 42), 15).Code);
+        Assert.Null(GS1.ConvertGIAIToEPCHex("930312345678004400", 42));
 
         Assert.Null(GS1.GTIN2SGTINhex("590123412345", 7, 1));
         Assert.Null(GS1.SGTINhex2GTIN(giai));

@@ -128,20 +128,21 @@ namespace LabelPrint
             // return null.
             int companyPrefixlengthDigit = SGTINPartitionValuesRev[Partition];
             string companyPrefixHex = bin.Substring(14, SGTINCompanyPrefixBits[companyPrefixlengthDigit]);
-            string leadingDigit = bin.Substring(14 + SGTINCompanyPrefixBits[companyPrefixlengthDigit], 1);
-            // The item reference field is 43 bits minus the company prefix width (with the leading
-            // indicator bit counted above), so prefix and item reference together always fill 44
-            // bits after the partition.
-            string itemReferenceHex = bin.Substring(14 + SGTINCompanyPrefixBits[companyPrefixlengthDigit] + 1, 43 - companyPrefixHex.Length);
+            // The item reference field is 44 bits minus the company prefix width, so prefix and
+            // item reference together always fill 44 bits after the partition. Its digits, 13 less
+            // the prefix digits, start with the indicator digit.
+            string itemReferenceHex = bin.Substring(14 + SGTINCompanyPrefixBits[companyPrefixlengthDigit], 44 - companyPrefixHex.Length);
+            string itemReference = Convert.ToInt64(itemReferenceHex, 2).ToString().PadLeft(13 - companyPrefixlengthDigit, '0');
+            string leadingDigit = itemReference.Substring(0, 1);
             // Skips to the last 38 bits: with 14 header bits, the prefix width and 44 combined
             // bits, the offset always comes to 58.
             string serialHex = bin.Substring(14 + SGTINCompanyPrefixBits[companyPrefixlengthDigit] + 1 + 96 - 38 - 14 - 1 - companyPrefixHex.Length);
 
-            // The leading "0" takes the place of the indicator digit, so the 13 digits before the
-            // check digit are handed to dajCyfreKontrolnaGtin, which only accepts length 13.
-            GTIN = "0" 
+            // The indicator digit leads, so the 13 digits before the check digit are handed to
+            // dajCyfreKontrolnaGtin, which only accepts length 13.
+            GTIN = leadingDigit
                 + Convert.ToInt64(companyPrefixHex, 2).ToString().PadLeft(SGTINCompanyPrefixBitsRev[companyPrefixHex.Length], '0')
-                + (SGTINCompanyPrefixBitsRev[companyPrefixHex.Length] == 12 ? "" : Convert.ToInt64(itemReferenceHex, 2).ToString().PadLeft(12 - SGTINCompanyPrefixBitsRev[companyPrefixHex.Length], '0'));
+                + itemReference.Substring(1);
             GTIN += dajCyfreKontrolnaGtin(GTIN).ToString();
 
             return new sGTIN()
@@ -274,7 +275,7 @@ namespace LabelPrint
         public static string ConvertGIAIToEPCHex(string GIAI, long Serial)
         {
             // Always 0, so partition "000" with a 12-digit company prefix and a 13-digit asset
-            // reference is used, and the range check below never rejects anything.
+            // reference is used, and the partition check below never rejects anything.
             int company_prefix_length = 0;
             StringBuilder bin = new StringBuilder(96);
 
@@ -304,6 +305,9 @@ namespace LabelPrint
             // dodanie assetReferencji
             long ar = long.Parse(giai.Substring(CompanyPrefixLengthDigits[company_prefix_length], giai.Length - CompanyPrefixLengthDigits[company_prefix_length]));
             string wsAr = Convert.ToString(ar, 2);
+            // An asset reference wider than its field does not fit in 96 bits.
+            if (wsAr.Length > AssetRefLengthBits[company_prefix_length])
+                return null;
             wsAr = wsAr.PadLeft(AssetRefLengthBits[company_prefix_length], '0');
             bin.Append(wsAr);
 
@@ -344,7 +348,7 @@ namespace LabelPrint
             long assetRefCode = Convert.ToInt64(assetCode, 2);
 
             // połączenie części assed reference z seriaql number
-            string serialCode = companyCode.ToString() + assetRefCode.ToString().PadLeft(giaiLength, '0');
+            string serialCode = companyCode.ToString().PadLeft(CompanyPrefixLengthDigits[company_prefix_length], '0') + assetRefCode.ToString().PadLeft(giaiLength, '0');
 
 
             return new Pallet()

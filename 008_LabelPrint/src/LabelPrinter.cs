@@ -436,6 +436,8 @@ namespace LabelPrint
             // gives rows of 17/8+1=3, i.e. 24 pixels.
             int rows = (int)stringSize.Height / 8 + 1;
             int columns = (int)stringSize.Width / 8 + 1;
+            g.Dispose();
+            image.Dispose();
             Bitmap bmp = new Bitmap(columns * 8, rows * 8);
             g = Graphics.FromImage(bmp);
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
@@ -454,6 +456,8 @@ namespace LabelPrint
                     bits[index] = pixel;
                 }
             }
+            g.Dispose();
+            bmp.Dispose();
 
             StringBuilder ret = new StringBuilder();
             byte[] bytes = new byte[bits.Length / 8];
