@@ -35,8 +35,9 @@ public class LabelClassTests
     }
 
     [Fact]
-    public void APrinterThatIsNotThereIsRefused()
+    public void APrinterOrTemplateThatIsNotThereIsRefused()
     {
+        Assert.Throws<EtLogException>(() => new LabelClass("No such template", "PDF"));
         // Mono's PrinterSettings fails inside on the name of a printer that CUPS does not have,
         // before IsValid can say no; a printer without a name takes the program's own path.
         Assert.Throws<EtLogException>(() => new LabelClass("Demo template 2x2", ""));

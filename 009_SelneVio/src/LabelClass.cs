@@ -89,8 +89,8 @@ namespace SelneVio
             // The width of one label cell in millimetres. For example, a 400 (hundredths of an
             // inch) wide page with 2 columns gives 400/100*25.4/2 = 50.8 mm, minus the hard
             // margin.
-            float PageWidhtInOnePrint = (float)(PageWidth / 100d * 25.4 / CurrentTemplate.pagesetup.columns) - HardMarginY;
-            float PageHeightInOnePrint = (float)(PageHeight / 100d * 25.4 / CurrentTemplate.pagesetup.rows) - HardMarginX;
+            float PageWidhtInOnePrint = (float)(PageWidth / 100d * 25.4 / CurrentTemplate.pagesetup.columns) - HardMarginX;
+            float PageHeightInOnePrint = (float)(PageHeight / 100d * 25.4 / CurrentTemplate.pagesetup.rows) - HardMarginY;
             // Column and row stay 0, so everything is drawn in the first cell only.
             float StartX = PageWidhtInOnePrint * CurrentColumn;
             float StartY = PageHeightInOnePrint * CurrentRow;
@@ -151,8 +151,7 @@ namespace SelneVio
                     // The device DPI lets the barcode image be sized in printer pixels.
                     int h = (int)e.Graphics.DpiX;
                     int v = (int)e.Graphics.DpiY;
-                    var barcodeImage = ILiMBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, h, v, row.type);
-
+                    using (var barcodeImage = ILiMBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, h, v, row.type))
                     if (barcodeImage != null)
                     {
                         float xPosition = 0;
@@ -237,6 +236,7 @@ namespace SelneVio
                 }
 
                 e.Graphics.DrawImage(qrImage, xPosition, this.CurrentTemplate.qrcode.position.Y + StartY, qrImage.Width / e.Graphics.DpiX * 25.4f, qrImage.Height / e.Graphics.DpiY * 25.4f);
+                qrImage.Dispose();
             }
             
             // After the first label the counter is at least 1, so HasMorePages is always false and
@@ -301,7 +301,9 @@ namespace SelneVio
             
             // Copying into a new Bitmap gives the caller an image that does not depend on the
             // writer's output object.
-            var bitmap = new Drawing.Bitmap(barcodeWriter.Write(ToQRString()));
+            Drawing.Bitmap bitmap;
+            using (var written = barcodeWriter.Write(ToQRString()))
+                bitmap = new Drawing.Bitmap(written);
             bitmap.SetResolution(DpiX, DpiY);
 
             return bitmap;
@@ -399,9 +401,8 @@ namespace SelneVio
                 else
                 {
                     // This runs while the old template is still in place; on the first load
-                    // currentTemplate is null, so reading lastPathUsed throws
-                    // NullReferenceException instead of EtLogException.
-                    throw new EtLogException("Can't find template " + this.currentTemplate.lastPathUsed);
+                    // there is none, and the message names no path.
+                    throw new EtLogException("Can't find template " + this.currentTemplate?.lastPathUsed);
                 }
             }
         }
