@@ -112,22 +112,39 @@ public class EtLogPrinterTests
     }
 
     [Fact]
-    public void AnEmptyAIInABarcodeRowIsLoggedAndStopsThePage()
+    public void AnEmptyAIInABarcodeRowIsLoggedAndEndsTheJobAsAnError()
     {
         Desktop.StartInDemoMode();
         LTemplate template = new LTemplate().Load("Demo template 2x1");
         template.barcoderows[0].barcodes.Add(new LDataFieldBase { iz = "", source = "prod_name", order = 9 });
-        bool finished = false;
-        EtLogPrinter.PrintFinished = status => finished = true;
+        PrintStatus? finished = null;
+        EtLogPrinter.PrintFinished = status => finished = status;
 
         Build(template, 1);
         EtLogPrinter.CurrentDocument.PrintController = new PreviewPrintController();
         EtLogPrinter.CurrentDocument.Print();
 
-        Assert.False(finished);
+        Assert.Equal(PrintStatus.Error, finished);
         Assert.Empty(EtLogPrinter.Symbols);
         string log = Path.Combine(Config.Get("AppPath"), string.Format("log-{0:yyyy-MM-dd}.txt", DateTime.Now));
         Assert.Contains("Empty AI found. Source:prod_name", File.ReadAllText(log));
+    }
+
+    [Fact]
+    public void AnAdHocFieldIsCutToItsSubstringOnce()
+    {
+        Desktop.StartInDemoMode();
+        LTemplate template = new LTemplate().Load("Demo template 2x1");
+        template.barcoderows.SelectMany(r => r.barcodes).Single(f => f.source == "temp_lot").substring = new LSubstring { start = 2, length = 2 };
+
+        using (Desktop.OpenPreviewInputs(new DateTime(2027, 3, 31), "001800", "L-42"))
+        {
+            Build(template, 1);
+            EtLogPrinter.CurrentDocument.PrintController = new PreviewPrintController();
+            EtLogPrinter.CurrentDocument.Print();
+        }
+
+        Assert.Equal("[FNC1]3102001800" + "1042", EtLogPrinter.Symbols[1]);
     }
 
     public static string PdfText(string pdf, string layout = "-raw")

@@ -342,7 +342,7 @@ namespace EtLogLaserPrint
 
                                     // Every field in a barcode row needs an AI. An empty one is
                                     // logged and aborts the page, and the outer catch then logs
-                                    // the exception.
+                                    // the exception and ends the job as an error.
                                     if (string.IsNullOrEmpty(field.iz))
                                     {
                                         Tools.logIt(string.Format("Empty AI found. Source:{0}, value:{1}", field.source, field.value));
@@ -450,6 +450,7 @@ namespace EtLogLaserPrint
                                     LabelClass.DrawText(e.Graphics, AIsValue, f, Brushes.Black, new PointF(posX + PrintedBarcodeWidth / 2 - size.Width / 2, barcode.position.Y + coordY + barcode.height));
                                 }
                                 #endregion
+                                image.Dispose();
 
                             }
                         }
@@ -462,7 +463,7 @@ namespace EtLogLaserPrint
                             if (g.GetType().Equals(typeof(LImage)))
                             {
                                 LImage image = g as LImage;
-                                Image img = Image.FromFile(image.path);
+                                using (Image img = Image.FromFile(image.path))
                                 e.Graphics.DrawImage(img, image.leftupper.X + coordX, image.leftupper.Y + coordY, img.Width / img.HorizontalResolution * 25.4f, img.Height / img.VerticalResolution * 25.4f);
                             }
                             if (g.GetType().Equals(typeof(LLine)))
@@ -510,6 +511,7 @@ namespace EtLogLaserPrint
                                         break;
                                 }
                                 e.Graphics.DrawImage(s, posX, CurrentTemplate.qrcode.position.Y + coordY, s.Width / e.Graphics.DpiX * 25.4f, s.Height / e.Graphics.DpiY * 25.4f);
+                                s.Dispose();
                             }
 
                         }                        
@@ -549,6 +551,7 @@ namespace EtLogLaserPrint
             catch (Exception ex)
             {
                 Tools.LogErr(ex);
+                PrintFinished?.Invoke(PrintStatus.Error);
             }
         }
 
@@ -853,7 +856,7 @@ namespace EtLogLaserPrint
                     // nested property path, such as the "code" inside a related object.
                     if (field.source.Contains("."))
                     {
-                        Value = string.Format(field.format, GetPropertyValue(CurrentProduct, field.source.Split('_')[1]));
+                        Value = string.Format(field.format, GetPropertyValue(CurrentProduct, field.source.Substring(field.source.IndexOf('_') + 1)));
                     }
                     else if (CurrentProduct.GetType().GetProperty(field.source) != null)
                     {
@@ -1058,9 +1061,6 @@ namespace EtLogLaserPrint
                     // Ad hoc text comes from a preview-form TextBox found by tag.
                     Value = string.Format(AdHocText.format, (txt as TextBox).Text);
                     Value = FieldSubstring(Value, AdHocText.substring.start, AdHocText.substring.length, AdHocText.substring.usespace);
-                    // The substring is applied a second time to the result of FieldSubstring,
-                    // clamped to the remaining length.
-                    Value = Value.Substring(AdHocText.substring.start, AdHocText.substring.length > Value.Length - AdHocText.substring.start ? Value.Length - AdHocText.substring.start : AdHocText.substring.length);
 
                     return Value == null ? string.Empty : Value;
                 }
