@@ -24,7 +24,7 @@ namespace DataContracts {
                 // The skip of 2 covers both '#' separators, and the value is read by its stated
                 // length, so '#' inside values does not shift parsing.
                 string values = s.Substring(split[0].Length + split[1].Length + 2, valueLen);
-                var pairs = keys.Split(new char[] { ',' });
+                var pairs = keys.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 for(int i = 0; i < pairs.Length; i = i + 2) {
                     // Each key's length is the next key's offset minus its own, and the last key
                     // runs to valueLen; for "a,0,b,2#3#xyz", a gets "xy" and b gets "z".
@@ -53,7 +53,9 @@ namespace DataContracts {
                 Renderer = new ZXing.Rendering.BitmapRenderer()
             };
 
-            Bitmap bitmap = new Bitmap(writer.Write(ToQRString()));
+            Bitmap bitmap;
+            using (Bitmap written = writer.Write(ToQRString()))
+                bitmap = new Bitmap(written);
             // Only the DPI metadata changes here; the pixel size comes from the width and height
             // options.
             bitmap.SetResolution(DpiX, DpiY);
