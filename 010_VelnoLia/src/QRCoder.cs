@@ -30,7 +30,9 @@ namespace VelnoLia
             MixUnit BarCode = new MixUnit { Items = { CodeList } };
             // The writer encodes the MixUnit's QR text, so the code list is its one record. The
             // result is copied into a new Bitmap before the resolution is set.
-            Bitmap MQRCode = new Bitmap(barKode.Write(BarCode.ToQRString()));
+            Bitmap MQRCode;
+            using (Bitmap written = barKode.Write(BarCode.ToQRString()))
+                MQRCode = new Bitmap(written);
             // DPI changes only print metadata; pixel size stays at Width by Height.
             MQRCode.SetResolution(DpiX, DpiY);
             return MQRCode;
