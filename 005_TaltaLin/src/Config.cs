@@ -209,15 +209,15 @@ namespace TaltaLin
 
                 SettingsDoc.Save(Path.Combine(AssemblyPath, Nazwa_pliku));
 
-                // Access is widened only when the file is first created, granting Everyone modify
-                // rights so other accounts can change it later.
+                // When the file is first created, modify rights are granted to the account that
+                // creates it, not to every account.
                 if (created)
                 {
                    FileInfo info=new FileInfo(ConfPath);
 
                   System.Security.AccessControl.FileSecurity fileSecurity= info.GetAccessControl();
 
-                    fileSecurity.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(new System.Security.Principal.SecurityIdentifier(System.Security.Principal.WellKnownSidType.WorldSid, null), 
+                    fileSecurity.AddAccessRule(new System.Security.AccessControl.FileSystemAccessRule(System.Security.Principal.WindowsIdentity.GetCurrent().User, 
                         System.Security.AccessControl.FileSystemRights.Modify, 
                         System.Security.AccessControl.AccessControlType.Allow));
                   
