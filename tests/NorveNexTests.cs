@@ -52,7 +52,7 @@ public class NorveNexTests
         {
             Tools.logEvent("event " + folder);
 
-            Assert.Equal(2, Directory.GetFiles(folder, "*", SearchOption.AllDirectories)
+            Assert.Equal(1, Directory.GetFiles(folder, "*", SearchOption.AllDirectories)
                 .Count(f => File.ReadAllText(f).Contains("event " + folder)));
         }
         finally

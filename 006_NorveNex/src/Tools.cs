@@ -108,7 +108,6 @@ namespace NorveNex
                 System.Diagnostics.EventLog.CreateEventSource(srcName, evLog);
             }
 
-            System.Diagnostics.EventLog.WriteEntry(srcName, tekst);
             System.Diagnostics.EventLog.WriteEntry(srcName, tekst,
                 System.Diagnostics.EventLogEntryType.Warning, 234);
 
