@@ -94,7 +94,6 @@ namespace EtLogModel
                         {
                             do
                             {
-                                string DfltValue = reader.GetValue(reader.GetOrdinal("dflt_value")).ToString();
                                 myHeaders.Add(new RecordInfo()
                                 {
                                     DfltValue = reader.GetValue(reader.GetOrdinal("dflt_value")).ToString(),
