@@ -261,25 +261,24 @@ namespace EtLogLaserPrint
                 e.Graphics.PageUnit = GraphicsUnit.Millimeter;
                 // Hard margins come in hundredths of an inch. They are converted to millimetres
                 // because PageUnit is set to Millimeter above. For example, 25 gives 6.35 mm.
-                float marginTop = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / (float)100 * 25.4f;
-                float marginLeft = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / (float)100 * 25.4f;
-                float marginBottom = (LabelClass.MeasureText("EtLog 2 © Northwind Logistics Lab", new Font("Calibri", 4)).Height + marginTop + 3.5f);
+                float marginTop = e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / 100f * 25.4f;
+                float marginLeft = e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / 100f * 25.4f;
                 for (int row = 0; row < CurrentTemplate.pagesetup.rows; row++)
                     for (int column = 0; column < CurrentTemplate.pagesetup.columns; column++)
                     {
                         // Zero-based index of the SSCC that the current label belongs to. With
                         // three labels per SSCC, labels 0-2 give 0, labels 3-5 give 1, and so on.
                         // This assumes LabelsPerSSCC is not zero.
-                        CurrentSSCCNumber = (int)Math.Floor((double)LabelCount / (double)CurrentTemplate.LabelsPerSSCC);
+                        CurrentSSCCNumber = (int)Math.Floor((double)LabelCount / CurrentTemplate.LabelsPerSSCC);
 
                         // The printable width is split evenly into columns. PageWidth is in
                         // hundredths of an inch and is swapped with height for landscape in
                         // BuildDocument.
-                        float width = (float)(((PageWidth / 100d) * 25.4 - marginLeft) / ((float)CurrentTemplate.pagesetup.columns));
-                        float height = (float)(((PageHeight / 100d) * 25.4 - marginTop) / ((float)CurrentTemplate.pagesetup.rows));
+                        float width = (float)(((PageWidth / 100d) * 25.4 - marginLeft) / CurrentTemplate.pagesetup.columns);
+                        float height = (float)(((PageHeight / 100d) * 25.4 - marginTop) / CurrentTemplate.pagesetup.rows);
 
-                        float coordX = (float)(width * column) + marginLeft;
-                        float coordY = (float)(height * row) + marginTop;
+                        float coordX = width * column + marginLeft;
+                        float coordY = height * row + marginTop;
 
                         float labelTerminate1 = coordY + CurrentTemplate.pagesetup.footer;
 
@@ -310,8 +309,6 @@ namespace EtLogLaserPrint
                             dynamic field = System.Convert.ChangeType(df, df.GetType());
                             string Value = GetFieldValue(field);
 
-                            StringFormat st = new StringFormat(System.Drawing.StringFormatFlags.LineLimit); ;
-
                             FontStyle fs = field.font.bold == true ? FontStyle.Bold : FontStyle.Regular;
                             System.Drawing.Font f = new Font(field.font.name, field.font.size, fs);
                             LabelClass.DrawText(e.Graphics, Value, f, Brushes.Black, new PointF((coordX + field.position.X), (coordY + field.position.Y)));
@@ -321,7 +318,6 @@ namespace EtLogLaserPrint
                         #region Draw barcodes
                         foreach (LBarCodeRow barcode in CurrentTemplate.barcoderows)
                         {
-                            string AIs = string.Empty;
                             string AIsValue = string.Empty;
 
                             {
@@ -330,15 +326,11 @@ namespace EtLogLaserPrint
                                 // stored.
                                 barcode.barcodes.Sort(delegate (LDataFieldBase x, LDataFieldBase y) { return x.order.CompareTo(y.order); });
 
-                                int pos = 0;
                                 Dictionary<string, string> data = new Dictionary<string, string>();
 
                                 foreach (LDataFieldBase _field in barcode.barcodes)
                                 {
                                     dynamic field = System.Convert.ChangeType(_field, _field.GetType());
-                                    pos++;
-
-                                    AIs += field.iz;
 
                                     // Every field in a barcode row needs an AI. An empty one is
                                     // logged and aborts the page, and the outer catch then logs
@@ -386,7 +378,7 @@ namespace EtLogLaserPrint
                                         posX = coordX + width / 2 - image.Width / 2 / e.Graphics.DpiX * 25.4f;
                                         break;
                                     case AlignX.right:
-                                        posX = coordX + width - (float)image.Width / e.Graphics.DpiX * 25.4f;
+                                        posX = coordX + width - image.Width / e.Graphics.DpiX * 25.4f;
                                         break;
                                 }
                                 #endregion
@@ -407,11 +399,11 @@ namespace EtLogLaserPrint
                                 // error when its right edge, plus the left margin, goes past the
                                 // label's right edge. Pixels are converted to millimetres using
                                 // the DPI.
-                                if (posX + (float)(image.Width / e.Graphics.DpiX) * 25.4f + marginLeft > coordX + width)
+                                if (posX + image.Width / e.Graphics.DpiX * 25.4f + marginLeft > coordX + width)
                                 {
-                                    e.Graphics.DrawRectangle(new Pen(Brushes.Red, 2), posX, barcode.position.Y + coordY, (float)(image.Width / e.Graphics.DpiX * 25.4f), (float)(image.Height / e.Graphics.DpiX * 25.4f));
-                                    e.Graphics.DrawLine(new Pen(Brushes.Red, 2), posX, barcode.position.Y + coordY, posX + (float)(image.Width / e.Graphics.DpiX * 25.4f), barcode.position.Y + coordY + (float)(image.Height / e.Graphics.DpiX * 25.4f));
-                                    e.Graphics.DrawLine(new Pen(Brushes.Red, 2), posX, barcode.position.Y + coordY + (float)(image.Height / e.Graphics.DpiX * 25.4f), posX + (float)(image.Width / e.Graphics.DpiX * 25.4f), barcode.position.Y + coordY);
+                                    e.Graphics.DrawRectangle(new Pen(Brushes.Red, 2), posX, barcode.position.Y + coordY, image.Width / e.Graphics.DpiX * 25.4f, image.Height / e.Graphics.DpiX * 25.4f);
+                                    e.Graphics.DrawLine(new Pen(Brushes.Red, 2), posX, barcode.position.Y + coordY, posX + image.Width / e.Graphics.DpiX * 25.4f, barcode.position.Y + coordY + image.Height / e.Graphics.DpiX * 25.4f);
+                                    e.Graphics.DrawLine(new Pen(Brushes.Red, 2), posX, barcode.position.Y + coordY + image.Height / e.Graphics.DpiX * 25.4f, posX + image.Width / e.Graphics.DpiX * 25.4f, barcode.position.Y + coordY);
                                     PrinterStatus = PrintStatus.Error;
                                 }
                                 #endregion
@@ -429,9 +421,7 @@ namespace EtLogLaserPrint
                                     System.Drawing.Font f = new Font(barcode.barcodelabel.font.name, fontsize_width < fontsize_height ? fontsize_width : fontsize_height, fs);
                                     SizeF stringSize = LabelClass.MeasureText("DEMO", f);
 
-                                    float y1 = stringSize.Height / (e.Graphics.DpiY / 25.4f) / 20;
                                     float x1 = image.Width / (e.Graphics.DpiX / 25.4f);
-                                    float x2 = image.Height / (e.Graphics.DpiY / 25.4f);
                                     
                                     LabelClass.DrawText(e.Graphics, "DEMO", f, Brushes.White, new PointF(posX + x1 / 2 - stringSize.Width / 2, barcode.position.Y + coordY));
 
@@ -444,7 +434,7 @@ namespace EtLogLaserPrint
                                     FontStyle fs = barcode.barcodelabel.font.bold == true ? FontStyle.Bold : FontStyle.Regular;
                                     System.Drawing.Font f = new Font(barcode.barcodelabel.font.name, barcode.barcodelabel.font.size, fs);
                                     SizeF size = LabelClass.MeasureText(AIsValue, f);
-                                    float PrintedBarcodeWidth = (float)(image.Width / (e.Graphics.DpiX / 25.4f));
+                                    float PrintedBarcodeWidth = image.Width / (e.Graphics.DpiX / 25.4f);
                                     // The human-readable text is centred under the bars, with
                                     // barcode.height taken as the offset below the barcode's top.
                                     LabelClass.DrawText(e.Graphics, AIsValue, f, Brushes.Black, new PointF(posX + PrintedBarcodeWidth / 2 - size.Width / 2, barcode.position.Y + coordY + barcode.height));
@@ -492,7 +482,7 @@ namespace EtLogLaserPrint
                                 // The QR size is stored in millimetres and converted to pixels at
                                 // the device resolution. For example, 20 mm at 600 dpi gives about
                                 // 472 pixels.
-                                Image s = Label.GetImage((int)Math.Round(ResX / 25.4f * CurrentTemplate.qrcode.size), (int)Math.Round(ResY / 25.4f * CurrentTemplate.qrcode.size), (int)ResX, (int)ResY);
+                                Image qrImage = Label.GetImage((int)Math.Round(ResX / 25.4f * CurrentTemplate.qrcode.size), (int)Math.Round(ResY / 25.4f * CurrentTemplate.qrcode.size), ResX, ResY);
 
                                 float posX;
                                 switch (CurrentTemplate.qrcode.align)
@@ -504,14 +494,14 @@ namespace EtLogLaserPrint
                                         posX = coordX;
                                         break;
                                     case AlignX.center:
-                                        posX = coordX + width / 2 - s.Width / 2 / e.Graphics.DpiX * 25.4f;
+                                        posX = coordX + width / 2 - qrImage.Width / 2 / e.Graphics.DpiX * 25.4f;
                                         break;
                                     case AlignX.right:
-                                        posX = coordX + width - (float)s.Width / e.Graphics.DpiX * 25.4f;
+                                        posX = coordX + width - qrImage.Width / e.Graphics.DpiX * 25.4f;
                                         break;
                                 }
-                                e.Graphics.DrawImage(s, posX, CurrentTemplate.qrcode.position.Y + coordY, s.Width / e.Graphics.DpiX * 25.4f, s.Height / e.Graphics.DpiY * 25.4f);
-                                s.Dispose();
+                                e.Graphics.DrawImage(qrImage, posX, CurrentTemplate.qrcode.position.Y + coordY, qrImage.Width / e.Graphics.DpiX * 25.4f, qrImage.Height / e.Graphics.DpiY * 25.4f);
+                                qrImage.Dispose();
                             }
 
                         }                        
@@ -686,8 +676,7 @@ namespace EtLogLaserPrint
 
                         // The position within the 8006 group cycles 1..Max8006 with the label
                         // count. With Max8006 = 1, every label gets 01 of 01.
-                        int bufor = LabelCount % Max8006;
-                        Current8006 = bufor + 1;
+                        Current8006 = LabelCount % Max8006 + 1;
 
                         #endregion
 
@@ -928,117 +917,117 @@ namespace EtLogLaserPrint
                 // A math field holds exactly one binary operation. The source is tried against *,
                 // +, / and - in that order. Each side is resolved as an ordinary data field, and
                 // the format receives left, right and result.
-                string[] dts = ((LDataFieldBase)Computed).source.Split('*');
+                string[] dts = Computed.source.Split('*');
                 if (dts.Length == 2)
                 {
                     LDataField f = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f).source = dts[0].Trim();
-                    ((LDataFieldBase)f).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f).value = ((LDataFieldBase)Computed).value;
-                    string value1 = GetFieldValue((LDataFieldBase)f);
+                    f.format = Computed.format;
+                    f.iz = Computed.iz;
+                    f.source = dts[0].Trim();
+                    f.substring = Computed.substring;
+                    f.value = Computed.value;
+                    string value1 = GetFieldValue(f);
                     LDataField f2 = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f2).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f2).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f2).source = dts[1].Trim();
-                    ((LDataFieldBase)f2).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f2).value = ((LDataFieldBase)Computed).value;
-                    string value2 = GetFieldValue((LDataFieldBase)f2);
+                    f2.format = Computed.format;
+                    f2.iz = Computed.iz;
+                    f2.source = dts[1].Trim();
+                    f2.substring = Computed.substring;
+                    f2.value = Computed.value;
+                    string value2 = GetFieldValue(f2);
                     double Mul = double.Parse(value1) * double.Parse(value2);
                     // A product of zero is shown as empty.
                     return Mul == 0 ? string.Empty : string.Format(((LMath)Computed).format, double.Parse(value1), double.Parse(value2), Mul);
                 }
 
-                dts = ((LDataFieldBase)Computed).source.Split('+');
+                dts = Computed.source.Split('+');
                 if (dts.Length == 2)
                 {
                     LDataField f = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f).source = dts[0].Trim();
-                    ((LDataFieldBase)f).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f).value = ((LDataFieldBase)Computed).value;
-                    string value1 = GetFieldValue((LDataFieldBase)f);
+                    f.format = Computed.format;
+                    f.iz = Computed.iz;
+                    f.source = dts[0].Trim();
+                    f.substring = Computed.substring;
+                    f.value = Computed.value;
+                    string value1 = GetFieldValue(f);
                     LDataField f2 = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f2).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f2).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f2).source = dts[1].Trim();
-                    ((LDataFieldBase)f2).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f2).value = ((LDataFieldBase)Computed).value;
-                    string value2 = GetFieldValue((LDataFieldBase)f2);
-                    double Mul = double.Parse(value1) + double.Parse(value2);
-                    return string.Format(((LMath)Computed).format, double.Parse(value1), double.Parse(value2), Mul);
+                    f2.format = Computed.format;
+                    f2.iz = Computed.iz;
+                    f2.source = dts[1].Trim();
+                    f2.substring = Computed.substring;
+                    f2.value = Computed.value;
+                    string value2 = GetFieldValue(f2);
+                    double Sum = double.Parse(value1) + double.Parse(value2);
+                    return string.Format(((LMath)Computed).format, double.Parse(value1), double.Parse(value2), Sum);
                 }
 
-                dts = ((LDataFieldBase)Computed).source.Split('/');
+                dts = Computed.source.Split('/');
                 if (dts.Length == 2)
                 {
                     LDataField f = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f).source = dts[0].Trim();
-                    ((LDataFieldBase)f).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f).value = ((LDataFieldBase)Computed).value;
-                    string value1 = GetFieldValue((LDataFieldBase)f);
+                    f.format = Computed.format;
+                    f.iz = Computed.iz;
+                    f.source = dts[0].Trim();
+                    f.substring = Computed.substring;
+                    f.value = Computed.value;
+                    string value1 = GetFieldValue(f);
                     LDataField f2 = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f2).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f2).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f2).source = dts[1].Trim();
-                    ((LDataFieldBase)f2).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f2).value = ((LDataFieldBase)Computed).value;
-                    string value2 = GetFieldValue((LDataFieldBase)f2);
+                    f2.format = Computed.format;
+                    f2.iz = Computed.iz;
+                    f2.source = dts[1].Trim();
+                    f2.substring = Computed.substring;
+                    f2.value = Computed.value;
+                    string value2 = GetFieldValue(f2);
                     // Division by zero gives an empty string instead of Infinity.
                     if (!double.Parse(value2).Equals(0))
                     {
-                        double Mul = double.Parse(value1) / double.Parse(value2);
-                        return string.Format(((LMath)Computed).format, double.Parse(value1), double.Parse(value2), Mul);
+                        double Quotient = double.Parse(value1) / double.Parse(value2);
+                        return string.Format(((LMath)Computed).format, double.Parse(value1), double.Parse(value2), Quotient);
                     }
                     else
                         return string.Empty;
                 }
 
-                dts = ((LDataFieldBase)Computed).source.Split('-');
+                dts = Computed.source.Split('-');
                 if (dts.Length == 2)
                 {
                     LDataField f = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f).source = dts[0].Trim();
-                    ((LDataFieldBase)f).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f).value = ((LDataFieldBase)Computed).value;
-                    string value1 = GetFieldValue((LDataFieldBase)f);
+                    f.format = Computed.format;
+                    f.iz = Computed.iz;
+                    f.source = dts[0].Trim();
+                    f.substring = Computed.substring;
+                    f.value = Computed.value;
+                    string value1 = GetFieldValue(f);
                     LDataField f2 = new LDataField()
                     {
                         font = Computed.font
                     };
-                    ((LDataFieldBase)f2).format = ((LDataFieldBase)Computed).format;
-                    ((LDataFieldBase)f2).iz = ((LDataFieldBase)Computed).iz;
-                    ((LDataFieldBase)f2).source = dts[1].Trim();
-                    ((LDataFieldBase)f2).substring = ((LDataFieldBase)Computed).substring;
-                    ((LDataFieldBase)f2).value = ((LDataFieldBase)Computed).value;
-                    string value2 = GetFieldValue((LDataFieldBase)f2);
+                    f2.format = Computed.format;
+                    f2.iz = Computed.iz;
+                    f2.source = dts[1].Trim();
+                    f2.substring = Computed.substring;
+                    f2.value = Computed.value;
+                    string value2 = GetFieldValue(f2);
                     return string.Format(((LMath)Computed).format, double.Parse(value1), double.Parse(value2), double.Parse(value1) - double.Parse(value2));
                 }
 
@@ -1052,7 +1041,7 @@ namespace EtLogLaserPrint
             {
                 if (!string.IsNullOrEmpty(AdHocText.value))
                 {
-                    return ((string)AdHocText.value).Replace('\0', ' ');
+                    return AdHocText.value.Replace('\0', ' ');
                 }
                 else
                 {
@@ -1079,7 +1068,7 @@ namespace EtLogLaserPrint
             {
                 if (!string.IsNullOrEmpty(AdHocDate.value))
                 {
-                    return ((string)AdHocDate.value).Replace('\0', ' ');
+                    return AdHocDate.value.Replace('\0', ' ');
                 }
                 else
                 {
