@@ -77,7 +77,7 @@ namespace EtLogModel
                         cmd.CommandType = System.Data.CommandType.Text;
                         cmd.CommandTimeout = 120;
                         cn.Open();
-                        tableExists = int.Parse(cmd.ExecuteNonQuery().ToString());
+                        tableExists = cmd.ExecuteNonQuery();
                         cn.Close();
                     }
 
@@ -98,7 +98,7 @@ namespace EtLogModel
                                 {
                                     DfltValue = reader.GetValue(reader.GetOrdinal("dflt_value")).ToString(),
                                     Name = reader.GetValue(reader.GetOrdinal("name")).ToString(),
-                                    NotNull = reader.GetValue(reader.GetOrdinal("notnull")).ToString() == "0" ? false : true,
+                                    NotNull = reader.GetValue(reader.GetOrdinal("notnull")).ToString() != "0",
                                     Type = reader.GetValue(reader.GetOrdinal("type")).ToString()
                                 });
                                 rowCount++;
