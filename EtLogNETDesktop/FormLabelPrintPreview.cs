@@ -159,7 +159,7 @@ namespace EtLogNETDesktop
                     // The value is scaled to an integer before rounding so that the implied
                     // decimals are kept as digits. Midpoints round away from zero, so 12.345 kg
                     // with two decimals becomes 1235, not 1234.
-                    decimal value = Math.Round((decimal)number * (decimal)Math.Pow(10, DecimalPosition), 0, MidpointRounding.AwayFromZero);
+                    decimal value = Math.Round(number * (decimal)Math.Pow(10, DecimalPosition), 0, MidpointRounding.AwayFromZero);
                     // The text is padded to the six digits of the mask. A value longer than six
                     // digits is not cut, so it will not fit the mask.
                     textBox310.Text = value.ToString().PadLeft(6, '0').Replace(',', '.');
@@ -174,7 +174,7 @@ namespace EtLogNETDesktop
                     // plus the tare weight only when it is positive. With 10 items at 1.2 kg and a
                     // tare of 0.5 kg the sum is 12.5 kg, which "3301" turns into "000125".
                     decimal number = (decimal)(numericUpDownNumberInPackage.Value * Product.prod_weight + (Product.prod_tareweight > 0 ? Product.prod_tareweight : 0));
-                    decimal value = Math.Round((decimal)number * (decimal)Math.Pow(10, DecimalPosition), 0, MidpointRounding.AwayFromZero);
+                    decimal value = Math.Round(number * (decimal)Math.Pow(10, DecimalPosition), 0, MidpointRounding.AwayFromZero);
                     textBox330.Text = value.ToString().PadLeft(6, '0').Replace(',', '.');
                 }
             }
@@ -240,24 +240,24 @@ namespace EtLogNETDesktop
             // built from AllFields.
             FindRequiredFields();
 
-            foreach (LAdHoc adhac in Template.datafields.OfType<LAdHoc>())
+            foreach (LAdHoc adhoc in Template.datafields.OfType<LAdHoc>())
             {
                 // A temp_lot ad hoc field always gets the localized lot caption, whatever label
                 // the template gives it.
-                if (adhac.source.ToLower() == "temp_lot")
+                if (adhoc.source.ToLower() == "temp_lot")
                 {
-                    adhac.label = EtLogStrings.Field_temp_lot;
+                    adhoc.label = EtLogStrings.Field_temp_lot;
                     continue;
                 }
                 // When a field has no label of its own, it takes the page setup label with the
                 // same name. If several labels match, the last one wins.
-                if (string.IsNullOrEmpty(adhac.label))
+                if (string.IsNullOrEmpty(adhoc.label))
                 {
-                    foreach (LAdHocLabel adhacLabel in Template.pagesetup.adhoclabels)
+                    foreach (LAdHocLabel adhocLabel in Template.pagesetup.adhoclabels)
                     {
-                        if (adhacLabel.adhocname == adhac.source)
+                        if (adhocLabel.adhocname == adhoc.source)
                         {
-                            adhac.label = adhacLabel.label;
+                            adhoc.label = adhocLabel.label;
                         }
                     }
                 }
