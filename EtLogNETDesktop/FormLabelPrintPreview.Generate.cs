@@ -33,8 +33,7 @@ namespace EtLogNETDesktop
         private void comboBoxPage_TextChanged(object sender, EventArgs e)
         {
             // The page list is zero-based, matching StartPage.
-            int page = comboBoxPage.SelectedIndex;
-            printPreviewControl.StartPage = page;
+            printPreviewControl.StartPage = comboBoxPage.SelectedIndex;
         }
 
         Products FindProduct()
@@ -88,7 +87,6 @@ namespace EtLogNETDesktop
         {
             if (AI.StartsWith("310"))
             {
-                string text = string.Empty;
                 LDataFieldBase field = Template.FindByAI(AI);
 
                 if (Product.prod_numberinpackage > 0 && Product.prod_netweight > 0)
@@ -113,7 +111,6 @@ namespace EtLogNETDesktop
 
             else if (AI.StartsWith("311"))
             {
-                string text = string.Empty;
                 LDataFieldBase field = Template.FindByAI(AI);
                 if (Product.prod_length > 0)
                 {
@@ -132,7 +129,6 @@ namespace EtLogNETDesktop
 
             else if (AI.StartsWith("330"))
             {
-                string text = string.Empty;
                 LDataFieldBase field = Template.FindByAI(AI);
                 if (Product.prod_numberinpackage > 0 && Product.prod_weight > 0)
                 {
@@ -157,7 +153,7 @@ namespace EtLogNETDesktop
 
         public void Generate(bool templateChange)
         {
-            bool productProvided = Product == null ? false : true;
+            bool productProvided = Product != null;
             // The package count and the AI date are captured before the template is reloaded, so
             // that manually entered values survive a template change.
             decimal currentNumberInPackage = numericUpDownNumberInPackage.Value;
@@ -362,7 +358,7 @@ namespace EtLogNETDesktop
                 EtLogPrinter.NumberOfSSCC = (int)numericUpDownSSCC.Value;
                 // Pages = ceiling(SSCC count × labels per SSCC / labels per page). For example, 5
                 // SSCC × 2 labels on a 2 × 3 sheet gives 10 / 6, which rounds up to 2 pages.
-                EtLogPrinter.Pages = (int)Math.Ceiling((float)numericUpDownSSCC.Value * (float)numericUpDownLabelsPerSSCC.Value / (float)(Template.pagesetup.columns * Template.pagesetup.rows));
+                EtLogPrinter.Pages = (int)Math.Ceiling((float)numericUpDownSSCC.Value * (float)numericUpDownLabelsPerSSCC.Value / (Template.pagesetup.columns * Template.pagesetup.rows));
             }
 
             else
@@ -383,7 +379,7 @@ namespace EtLogNETDesktop
                 EtLogPrinter.NumberOfSSCC = (int)numericUpDownSSCC.Value;
                 // Each count here is a single label, so pages = ceiling(labels / labels per page).
                 // For example, 7 labels on a 2 × 3 sheet gives 2 pages.
-                EtLogPrinter.Pages = (int)Math.Ceiling((float)numericUpDownSSCC.Value / (float)(Template.pagesetup.columns * Template.pagesetup.rows));
+                EtLogPrinter.Pages = (int)Math.Ceiling((float)numericUpDownSSCC.Value / (Template.pagesetup.columns * Template.pagesetup.rows));
             }
 
             // Pending UI messages are processed so that the enabled states and texts set above are
@@ -445,7 +441,6 @@ namespace EtLogNETDesktop
 
         bool ObligatoryDataMissing()
         {
-            string list = string.Empty;
             List<string> missingFields = new List<string>();
 
             bool missingRecipient = false;
@@ -706,7 +701,7 @@ namespace EtLogNETDesktop
             }
 
             // Returns true when at least one required value is missing.
-            return missingFields.Count > 0 ? true : false;
+            return missingFields.Count > 0;
         }
 
         private void buttonClose_Click_1(object sender, EventArgs e)

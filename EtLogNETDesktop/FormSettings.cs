@@ -187,9 +187,6 @@ namespace EtLogNETDesktop
         {
             dataGridViewCounters.Refresh(); // needed to refresh view after reconnect (for show new cnt_value if any)
 
-            // set combos values
-            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-            
             // set combLang items - pivotann item
             switch (Config.Get("Language"))
             {
@@ -230,7 +227,7 @@ namespace EtLogNETDesktop
             if (comboBoxNIF.SelectedValue == null) return;
 
             // activate / deactivate NIFs
-            foreach (var item in DataObjects.DbContext.NIFs.Select(x => x))
+            foreach (var item in DataObjects.DbContext.NIFs)
             {
                 if (item.nif_id != long.Parse(comboBoxNIF.SelectedValue.ToString()))
                 {
