@@ -38,8 +38,6 @@ namespace NorveNex
         /// </summary>
         public static string FixControlDigit(string number, int length)
         {
-            string gtin = number;
-
             // check numeber length
             if (number.Length != 13 && number.Length != 12 && number.Length != 8 && number.Length !=14)
             {
@@ -47,7 +45,7 @@ namespace NorveNex
             }
             
             return (number.Substring(0, number.Length - 1) 
-                + CalcControlDigit(gtin)).PadLeft(length, '0');
+                + CalcControlDigit(number)).PadLeft(length, '0');
         }
 
         /// <summary>

@@ -79,7 +79,7 @@ namespace NorveNex
             {
                 string logName = System.IO.Path.Combine(
                     System.IO.Path.GetDirectoryName(
-                    System.Reflection.Assembly.GetEntryAssembly().Location), "log"); ;
+                    System.Reflection.Assembly.GetEntryAssembly().Location), "log");
 
 
                 string dt = string.Format("{0:yyyy}-{0:MM}-{0:dd} {0:HH}:{0:mm}:{0:ss}", DateTime.Now);
