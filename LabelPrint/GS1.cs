@@ -122,11 +122,10 @@ namespace LabelPrint
             string h = bin.Substring(0, 8);
             if (h != "00110000")
                 return null;
-            string Filter =  bin.Substring(8, 3);
-            string Partition = bin.Substring(11, 3);
+            string partition = bin.Substring(11, 3);
             // A partition of "111" is not in the table and makes the lookup throw rather than
             // return null.
-            int companyPrefixlengthDigit = SGTINPartitionValuesRev[Partition];
+            int companyPrefixlengthDigit = SGTINPartitionValuesRev[partition];
             string companyPrefixHex = bin.Substring(14, SGTINCompanyPrefixBits[companyPrefixlengthDigit]);
             // The item reference field is 44 bits minus the company prefix width, so prefix and
             // item reference together always fill 44 bits after the partition. Its digits, 13 less
@@ -164,7 +163,7 @@ namespace LabelPrint
         public static string GTIN2SGTINhex(string GTIN, int CompanyPrefixLength, long Serial)
         {
             string CompanyPrefix = "";
-            string ItemRefrence = "";
+            string ItemReference = "";
             string LeadingDigit = "";
             switch (GTIN.Length)
             {
@@ -173,7 +172,7 @@ namespace LabelPrint
                     // The item reference takes the digits between the prefix and the check digit;
                     // e.g. a 13-digit GTIN with a 7-digit prefix gives 5 digits, and the last
                     // digit is dropped.
-                    ItemRefrence = GTIN.Substring(CompanyPrefixLength, 13 - CompanyPrefixLength - 1);
+                    ItemReference = GTIN.Substring(CompanyPrefixLength, 13 - CompanyPrefixLength - 1);
                     LeadingDigit = "0";
                     
                     break;
@@ -181,7 +180,7 @@ namespace LabelPrint
                     // For a 14-digit GTIN the first digit is the indicator and is carried
                     // separately as LeadingDigit.
                     CompanyPrefix = GTIN.Substring(1, CompanyPrefixLength);
-                    ItemRefrence = GTIN.Substring(CompanyPrefixLength + 1, 13 - CompanyPrefixLength - 1);
+                    ItemReference = GTIN.Substring(CompanyPrefixLength + 1, 13 - CompanyPrefixLength - 1);
                     LeadingDigit = GTIN.Substring(0, 1);
                     break;
                 default:
@@ -200,7 +199,7 @@ namespace LabelPrint
             bin += Convert.ToString(long.Parse(CompanyPrefix), 2).PadLeft(SGTINCompanyPrefixBits[CompanyPrefixLength], '0');
 
             // pole item referencji 
-            bin += Convert.ToString(long.Parse(LeadingDigit + ItemRefrence), 2).PadLeft(SGTINItemReferenceBits[(LeadingDigit + ItemRefrence).Length], '0');
+            bin += Convert.ToString(long.Parse(LeadingDigit + ItemReference), 2).PadLeft(SGTINItemReferenceBits[(LeadingDigit + ItemReference).Length], '0');
 
             //pole seryjnego
             bin += Convert.ToString(Serial, 2).PadLeft(38, '0');
@@ -221,8 +220,7 @@ namespace LabelPrint
             StringBuilder hex = new StringBuilder(charCount);
             for (int i = 0; i < charCount; i++)
             {
-                string ws = Convert.ToInt32(bin.Substring(i * 4, 4), 2).ToString("X");
-                hex.Append(ws);
+                hex.Append(Convert.ToInt32(bin.Substring(i * 4, 4), 2).ToString("X"));
             }
             return hex.ToString();
         }
@@ -237,8 +235,7 @@ namespace LabelPrint
             for (int i = 0; i < hex.Length; i++)
             {
                 short val = short.Parse(hex[i].ToString(), NumberStyles.HexNumber);
-                string ws = Convert.ToString(val, 2).PadLeft(4, '0');
-                bin.Append(ws);
+                bin.Append(Convert.ToString(val, 2).PadLeft(4, '0'));
             }
             return bin.ToString();
         }
@@ -312,8 +309,7 @@ namespace LabelPrint
             bin.Append(wsAr);
 
             // konwersja kodu dwójkowego na hexadecymalny
-            string hex = BinToHex(bin.ToString());
-            return hex;
+            return BinToHex(bin.ToString());
         }
 
         /// <summary>
