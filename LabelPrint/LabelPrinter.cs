@@ -55,10 +55,10 @@ namespace LabelPrint
 
         private static string XML2TOSHIBA(XmlDocument Doc, Article article)
         {
-            List<string> LC = new List<string>();
+            List<string> commands = new List<string>();
             int x0 = 0;
             int y0 = 0;
-            LC.Clear();
+            commands.Clear();
             XmlNode margins = Doc.SelectSingleNode("//PageSetup");
             if (margins != null)
             {
@@ -66,20 +66,20 @@ namespace LabelPrint
                 y0 = Convert.ToInt32(margins.Attributes["margin-top"].Value);
             }
             int barCounter = 0;
-            foreach (XmlElement CE in Doc.SelectNodes("/Template/*"))
+            foreach (XmlElement element in Doc.SelectNodes("/Template/*"))
             {
-                switch (CE.LocalName)
+                switch (element.LocalName)
                 {
                     case "PrinterCommand":
                         // Printer commands are put at the front of the job in reverse template
                         // order, because each one is inserted at index 0.
-                        LC.Insert(0, CE.GetAttribute("value"));
+                        commands.Insert(0, element.GetAttribute("value"));
                         break;
                     case "TextLabel"://<TextLabel direction="0" value="RLF11AAA-A">
                         string dir = "";
                         // Only 0, 90, 180 and 270 are mapped; any other angle prints unrotated,
                         // and a missing or non-numeric attribute makes int.Parse throw.
-                        switch (int.Parse(CE.GetAttribute("direction")))
+                        switch (int.Parse(element.GetAttribute("direction")))
                         {
                             case 0:
                                 dir = "00";
@@ -99,30 +99,30 @@ namespace LabelPrint
                         }
                         // barCounter numbers each text field with three digits; TextLabel and
                         // DataField share the count, so each one gets its own number.
-                        LC.Add(string.Format("{{PC{0};{1},{2},05,05,K,{4},B={3}|}}", new object[] {barCounter.ToString().PadLeft(3,'0'),
-                            (x0+Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value)).ToString().PadLeft(4,'0'),
-                            (y0+Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)).ToString().PadLeft(4,'0'),
-                            CE.GetAttribute("value"), dir}));
+                        commands.Add(string.Format("{{PC{0};{1},{2},05,05,K,{4},B={3}|}}", new object[] {barCounter.ToString().PadLeft(3,'0'),
+                            (x0+Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value)).ToString().PadLeft(4,'0'),
+                            (y0+Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)).ToString().PadLeft(4,'0'),
+                            element.GetAttribute("value"), dir}));
                         barCounter++;
                         break;
                     case "BarCode"://<BarCode height="60" hr="true" type="pallet" module="3">
 
-                        LC.Add(string.Format("{{XB01;{0},{1},5,3,{2},3,{3},+0000000000,017,0,00={4}|}}", new object[] {
-                            (x0+Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value)).ToString().PadLeft(4,'0'),
-                            (y0+Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)).ToString().PadLeft(4,'0'),
-                            CE.GetAttribute("module").PadLeft(2,'0'),
-                            CE.GetAttribute("height").PadLeft(4,'0'),
+                        commands.Add(string.Format("{{XB01;{0},{1},5,3,{2},3,{3},+0000000000,017,0,00={4}|}}", new object[] {
+                            (x0+Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value)).ToString().PadLeft(4,'0'),
+                            (y0+Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)).ToString().PadLeft(4,'0'),
+                            element.GetAttribute("module").PadLeft(2,'0'),
+                            element.GetAttribute("height").PadLeft(4,'0'),
                             article.Gtin.Length == 13 ? article.Gtin.Substring(0,12) : article.Gtin.Substring(1,12)}));
                         break;
                     case "EPC":
                         // This path always assumes a 10-digit company prefix, while the SATO and
                         // Zebra paths assume 12.
-                        LC.Add(string.Format("{{XB00;0000,0000,r,T24,G2,B01={0}|}}", GS1.GTIN2SGTINhex(article.Gtin, 10, article.Serial)));
+                        commands.Add(string.Format("{{XB00;0000,0000,r,T24,G2,B01={0}|}}", GS1.GTIN2SGTINhex(article.Gtin, 10, article.Serial)));
                         break;
                     case "DataField":
                         string s = "";
                         string w;
-                        int direction = int.Parse(CE.GetAttribute("direction"));
+                        int direction = int.Parse(element.GetAttribute("direction"));
                         switch (direction)
                         {
                             case 0:
@@ -141,7 +141,7 @@ namespace LabelPrint
                                 w = "00";
                                 break;
                         }
-                        switch (CE.GetAttribute("source"))
+                        switch (element.GetAttribute("source"))
                         {
                             case "ItemReference":
                                 s = article.Reference;
@@ -155,9 +155,9 @@ namespace LabelPrint
                         }
       
 
-                        LC.Add(string.Format("{{PC{0};{1},{2},1,1,I,{4},B={3}|}}", new object[] {barCounter.ToString().PadLeft(3,'0'),
-                            (x0+Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value)).ToString().PadLeft(4,'0'),
-                            (y0+Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)).ToString().PadLeft(4,'0'),
+                        commands.Add(string.Format("{{PC{0};{1},{2},1,1,I,{4},B={3}|}}", new object[] {barCounter.ToString().PadLeft(3,'0'),
+                            (x0+Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value)).ToString().PadLeft(4,'0'),
+                            (y0+Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)).ToString().PadLeft(4,'0'),
                             s, w}));
                         barCounter++;
 
@@ -167,18 +167,18 @@ namespace LabelPrint
             XmlNode zpl = Doc.SelectSingleNode("//FinishCommand");
             if (zpl != null)
             {
-                LC.Add(zpl.Attributes["value"].Value);
+                commands.Add(zpl.Attributes["value"].Value);
             }
 
 
-            return string.Join("", LC.ToArray());
+            return string.Join("", commands.ToArray());
         }
         private static string XML2SATO(XmlDocument Doc, Article article)
         {
-            List<string> LC = new List<string>();
+            List<string> commands = new List<string>();
             int x0 = 0;
             int y0 = 0;
-            LC.Clear();
+            commands.Clear();
             XmlNode margins = Doc.SelectSingleNode("//PageSetup");
             if (margins != null)
             {
@@ -186,26 +186,26 @@ namespace LabelPrint
                 y0 = Convert.ToInt32(margins.Attributes["margin-top"].Value);
             }
 
-            foreach (XmlElement CE in Doc.SelectNodes("/Template/*"))
+            foreach (XmlElement element in Doc.SelectNodes("/Template/*"))
             {
-                switch (CE.LocalName)
+                switch (element.LocalName)
                 {
                     case "PrinterCommand":
-                        LC.Insert(0, CE.GetAttribute("value"));
+                        commands.Insert(0, element.GetAttribute("value"));
                         break;
                     case "TextLabel":
-                        LC.Add(string.Format("{0}H{1}{0}V{2}", ((char)27), //ESC
-                            x0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value),
-                            y0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)));
-                        LC.Add(string.Format("{0}RDA02,{1},{2},{3}", ((char)27), //ESC
-                            Convert.ToInt32(CE.SelectSingleNode("Font").Attributes["width"].Value),
-                            Convert.ToInt32(CE.SelectSingleNode("Font").Attributes["height"].Value),
-                            CE.GetAttribute("value")));
+                        commands.Add(string.Format("{0}H{1}{0}V{2}", ((char)27), //ESC
+                            x0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value),
+                            y0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)));
+                        commands.Add(string.Format("{0}RDA02,{1},{2},{3}", ((char)27), //ESC
+                            Convert.ToInt32(element.SelectSingleNode("Font").Attributes["width"].Value),
+                            Convert.ToInt32(element.SelectSingleNode("Font").Attributes["height"].Value),
+                            element.GetAttribute("value")));
                         break;
                     case "BarCode"://<BarCode height="60" hr="true" type="pallet" module="3">
 
                         string barcode = "";
-                        switch (CE.GetAttribute("type"))
+                        switch (element.GetAttribute("type"))
                         {
                             case "pallet":
                                 // The pallet code is "9303", then the reference, then the quantity
@@ -222,34 +222,34 @@ namespace LabelPrint
                         }
 
 
-                        LC.Add(string.Format("{0}H{1}{0}V{2}", ((char)27), //ESC
-                            x0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value),
-                            y0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)));
-                        LC.Add(string.Format("{0}BG{1}{2}{3}", ((char)27), //ESC
-                            CE.GetAttribute("module").PadLeft(2,'0'),
-                            CE.GetAttribute("height").PadLeft(3,'0'),
+                        commands.Add(string.Format("{0}H{1}{0}V{2}", ((char)27), //ESC
+                            x0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value),
+                            y0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)));
+                        commands.Add(string.Format("{0}BG{1}{2}{3}", ((char)27), //ESC
+                            element.GetAttribute("module").PadLeft(2,'0'),
+                            element.GetAttribute("height").PadLeft(3,'0'),
                             barcode));
                         break;
                     case "EPC":
-                        switch (CE.GetAttribute("type"))
+                        switch (element.GetAttribute("type"))
                         {
                             case "pallet":
                                 // ConvertGIAIToEPCHex adds the serial itself, so only the 9303
                                 // code is passed here as the GIAI.
-                                LC.Add(string.Format("{1}IP0e:z,d:{0};", GS1.ConvertGIAIToEPCHex("9303" + article.Reference + article.Quantity.ToString().PadLeft(6, '0'), article.Serial), ((char)27)));
+                                commands.Add(string.Format("{1}IP0e:z,d:{0};", GS1.ConvertGIAIToEPCHex("9303" + article.Reference + article.Quantity.ToString().PadLeft(6, '0'), article.Serial), ((char)27)));
                                 break;
                             case "gtin":
-                                LC.Add(string.Format("{1}IP0e:z,d:{0};", GS1.GTIN2SGTINhex(article.Gtin, 12, article.Serial), ((char)27)));
+                                commands.Add(string.Format("{1}IP0e:z,d:{0};", GS1.GTIN2SGTINhex(article.Gtin, 12, article.Serial), ((char)27)));
                                 break;
                             default:
-                                LC.Add(string.Format("{1}IP0e:z,d:{0};", GS1.GTIN2SGTINhex(article.Gtin, 12, article.Serial), ((char)27)));
+                                commands.Add(string.Format("{1}IP0e:z,d:{0};", GS1.GTIN2SGTINhex(article.Gtin, 12, article.Serial), ((char)27)));
                                 break;
                         }
 
                         break;
                     case "DataField":
                         string s = "";
-                        switch (CE.GetAttribute("source"))
+                        switch (element.GetAttribute("source"))
                         {
                             case "Code9303":
                                 s = "9303" + article.Reference + article.Quantity.ToString().PadLeft(6, '0');
@@ -264,12 +264,12 @@ namespace LabelPrint
                                 s = "";
                                 break;
                         }
-                        LC.Add(string.Format("{0}H{1}{0}V{2}", ((char)27), //ESC
-                            x0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value),
-                            y0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)));
-                        LC.Add(string.Format("{0}RDA02,{1},{2},{3}", ((char)27), //ESC
-                            Convert.ToInt32(CE.SelectSingleNode("Font").Attributes["width"].Value),
-                            Convert.ToInt32(CE.SelectSingleNode("Font").Attributes["height"].Value),
+                        commands.Add(string.Format("{0}H{1}{0}V{2}", ((char)27), //ESC
+                            x0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value),
+                            y0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)));
+                        commands.Add(string.Format("{0}RDA02,{1},{2},{3}", ((char)27), //ESC
+                            Convert.ToInt32(element.SelectSingleNode("Font").Attributes["width"].Value),
+                            Convert.ToInt32(element.SelectSingleNode("Font").Attributes["height"].Value),
                             s));
                         break;
                     default:
@@ -278,18 +278,18 @@ namespace LabelPrint
             }
             // The closing commands are added after all fields, and ESC A is added at the very
             // front last, so it comes before any PrinterCommand.
-            LC.Add(((char)27) + "Q1" + ((char)27) + "Z");//ESC ESC
-            LC.Insert(0, ((char)27) + "A");//ESC
-            return string.Join("", LC.ToArray());
+            commands.Add(((char)27) + "Q1" + ((char)27) + "Z");//ESC ESC
+            commands.Insert(0, ((char)27) + "A");//ESC
+            return string.Join("", commands.ToArray());
             
         }
 
         private static string XML2ZEBRA(XmlDocument Doc, Article article)
         {
-            List<string> LC = new List<string>();
+            List<string> commands = new List<string>();
             int x0 = 0;
             int y0 = 0;
-            LC.Clear();
+            commands.Clear();
 
             XmlNode margins = Doc.SelectSingleNode("//PageSetup");
             if (margins != null)
@@ -298,30 +298,30 @@ namespace LabelPrint
                 y0 = Convert.ToInt32(margins.Attributes["margin-top"].Value);
             }
             
-            foreach (XmlElement CE in Doc.SelectNodes("/Template/*"))
+            foreach (XmlElement element in Doc.SelectNodes("/Template/*"))
             {
-                switch (CE.LocalName)
+                switch (element.LocalName)
                 {
                     case "PrinterCommand":
-                        LC.Insert(0, CE.GetAttribute("value"));
+                        commands.Insert(0, element.GetAttribute("value"));
                         break;
                     case "TextLabel":
                         
-                        XmlNode fonts = CE.SelectSingleNode("Font");
+                        XmlNode fonts = element.SelectSingleNode("Font");
                         if(fonts != null)
                         {
                            // The font command goes right before the field it applies to and has no
                            // effect on barcodes.
-                           LC.Add(string.Format("^A{0},{1},{2}", fonts.Attributes["type"].Value,  fonts.Attributes["height"].Value, fonts.Attributes["width"].Value));
+                           commands.Add(string.Format("^A{0},{1},{2}", fonts.Attributes["type"].Value,  fonts.Attributes["height"].Value, fonts.Attributes["width"].Value));
                         }
                         // CodeStringPL adds "_XX" escapes, which only take effect because ^FH
                         // comes before ^FD.
-                        LC.Add(string.Format("^FO{0},{1}^FH^FD{2}^FS", x0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value),
-                            y0 +Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value), LabelPrinter.CodeStringPL( CE.GetAttribute("value"))));
+                        commands.Add(string.Format("^FO{0},{1}^FH^FD{2}^FS", x0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value),
+                            y0 +Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value), LabelPrinter.CodeStringPL( element.GetAttribute("value"))));
                         break;
                     case "BarCode":
                         string barcode = "";
-                        switch (CE.GetAttribute("type"))
+                        switch (element.GetAttribute("type"))
                         {
                             case "pallet":
                                 barcode = "9303" + article.Reference + article.Quantity.ToString().PadLeft(6, '0');
@@ -334,15 +334,15 @@ namespace LabelPrint
                                 break;
                         }
 
-                            LC.Add(string.Format("^BY{0}", CE.GetAttribute("module")));
-                            LC.Add(string.Format("^FO{0},{1}", x0 +Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value),
-                                y0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value)));
-                            LC.Add(string.Format("^BCN,{0},N,N,N,A^FD{1}^FS", CE.GetAttribute("height"), barcode));
+                            commands.Add(string.Format("^BY{0}", element.GetAttribute("module")));
+                            commands.Add(string.Format("^FO{0},{1}", x0 +Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value),
+                                y0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value)));
+                            commands.Add(string.Format("^BCN,{0},N,N,N,A^FD{1}^FS", element.GetAttribute("height"), barcode));
                         
                         break;
                     case "EPC":
                         string hex;
-                        switch (CE.GetAttribute("type"))
+                        switch (element.GetAttribute("type"))
                         {
                             case "pallet":
                                 hex = GS1.ConvertGIAIToEPCHex("9303" + article.Reference + article.Quantity.ToString().PadLeft(6, '0'), article.Serial);
@@ -356,11 +356,11 @@ namespace LabelPrint
                         }
                                 // A null hex from an unsupported GTIN length still writes an empty
                                 // ^RFW field.
-                                LC.Add(string.Format("^RFW,H^FD{0}^FS", hex ));
+                                commands.Add(string.Format("^RFW,H^FD{0}^FS", hex ));
                         break;
                     case "DataField":
                         string value;
-                        switch (CE.GetAttribute("source"))
+                        switch (element.GetAttribute("source"))
                         {
                             case "Code9303":
                                 value = "9303" + article.Reference + article.Quantity.ToString().PadLeft(6, '0');
@@ -377,13 +377,13 @@ namespace LabelPrint
                         }
 
                        
-                            XmlNode f = CE.SelectSingleNode("Font");
+                            XmlNode f = element.SelectSingleNode("Font");
                             if (f != null)
                             {
-                                LC.Add(string.Format("^A{0},{1},{2}", f.Attributes["type"].Value, f.Attributes["height"].Value, f.Attributes["width"].Value));
+                                commands.Add(string.Format("^A{0},{1},{2}", f.Attributes["type"].Value, f.Attributes["height"].Value, f.Attributes["width"].Value));
                             }
-                            LC.Add(string.Format("^FO{0},{1}^FH^FD{2}^FS", x0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["x"].Value),
-                                y0 + Convert.ToInt32(CE.SelectSingleNode("Position").Attributes["y"].Value), LabelPrinter.CodeStringPL(value)));
+                            commands.Add(string.Format("^FO{0},{1}^FH^FD{2}^FS", x0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["x"].Value),
+                                y0 + Convert.ToInt32(element.SelectSingleNode("Position").Attributes["y"].Value), LabelPrinter.CodeStringPL(value)));
 
                         break;
                     default:
@@ -392,13 +392,13 @@ namespace LabelPrint
             }
 
             
-            LC.Add("^XZ");
+            commands.Add("^XZ");
             // ^XA is inserted last so it comes before all PrinterCommand entries and opens the
             // format.
-            LC.Insert(0, "^XA");
+            commands.Insert(0, "^XA");
 
 
-            return string.Join("", LC.ToArray());
+            return string.Join("", commands.ToArray());
             
         }
         private static string IZ2BarcodeValue(XmlElement izety)
@@ -406,7 +406,7 @@ namespace LabelPrint
             string ret = "";
             foreach (XmlElement iz in izety.SelectNodes("iz"))
             {
-                ret += iz.GetAttribute("value").ToString();
+                ret += iz.GetAttribute("value");
             }
             return ret;
         }
@@ -443,8 +443,8 @@ namespace LabelPrint
             g.TextRenderingHint = System.Drawing.Text.TextRenderingHint.SingleBitPerPixel;
             g.FillRectangle(Brushes.White, 0, 0, bmp.Width, bmp.Height);
             g.DrawString(printedString, font, Brushes.Black, new PointF(0, -0));
-            int wsLenght = bmp.Height * bmp.Width;
-            BitArray bits = new BitArray(wsLenght);
+            int pixelCount = bmp.Height * bmp.Width;
+            BitArray bits = new BitArray(pixelCount);
             for (int y = 0; y < bmp.Height; y++)
             {
                 for (int x = 0; x < bmp.Width; x++)
