@@ -80,20 +80,19 @@ namespace SelneVio
             e.Graphics.PageUnit = Drawing.GraphicsUnit.Millimeter;
             // Hard margins come in hundredths of an inch and are converted to millimetres to match
             // PageUnit. For example, 25 gives 0.25 in = 6.35 mm.
-            float HardMarginX = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / 100f * 25.4f;
-            float HardMarginY = (float)e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / 100f * 25.4f;
-            float CodeSize = MeasureText("EtLog 2 © Example Labs", new Drawing.Font("Calibri", 4)).Height + HardMarginX + 3.5f;
+            float HardMarginX = e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginX / 100f * 25.4f;
+            float HardMarginY = e.PageSettings.PrinterSettings.DefaultPageSettings.HardMarginY / 100f * 25.4f;
 
             int CurrentColumn = 0;
             int CurrentRow = 0;
             // The width of one label cell in millimetres. For example, a 400 (hundredths of an
             // inch) wide page with 2 columns gives 400/100*25.4/2 = 50.8 mm, minus the hard
             // margin.
-            float PageWidhtInOnePrint = (float)(PageWidth / 100d * 25.4 / CurrentTemplate.pagesetup.columns) - HardMarginX;
-            float PageHeightInOnePrint = (float)(PageHeight / 100d * 25.4 / CurrentTemplate.pagesetup.rows) - HardMarginY;
+            float LabelWidth = (float)(PageWidth / 100d * 25.4 / CurrentTemplate.pagesetup.columns) - HardMarginX;
+            float LabelHeight = (float)(PageHeight / 100d * 25.4 / CurrentTemplate.pagesetup.rows) - HardMarginY;
             // Column and row stay 0, so everything is drawn in the first cell only.
-            float StartX = PageWidhtInOnePrint * CurrentColumn;
-            float StartY = PageHeightInOnePrint * CurrentRow;
+            float StartX = LabelWidth * CurrentColumn;
+            float StartY = LabelHeight * CurrentRow;
             float FooterY = StartY +CurrentTemplate.pagesetup.footer ;
 
             //footer
@@ -108,7 +107,6 @@ namespace SelneVio
                 // Product index 0 is fixed, so only the first product's values appear in the text
                 // fields and barcodes, and Products must not be empty.
                 string value = this.GetFieldValue(dataField, 0);
-                var stringFormat = new Drawing.StringFormat(Drawing.StringFormatFlags.LineLimit);
                 var fontStyle = dataField.font.bold ? Drawing.FontStyle.Bold: Drawing.FontStyle.Regular;
                 DrawText(e.Graphics, value, new Drawing.Font(dataField.font.name, dataField.font.size, fontStyle), Brushes.Black, new PointF(dataField.position.X + StartX, dataField.position.Y + StartY));
             }
@@ -116,25 +114,17 @@ namespace SelneVio
             foreach (EtLogModel.LBarCodeRow row in this.CurrentTemplate.barcoderows)
             {
                 Dictionary<string, string> barcodeData = new Dictionary<string, string>();
-                string barcodeString = string.Empty;
                 string keyvalueString = string.Empty;
 
                 // Sorting modifies the template's own list, so barcode order follows the order
                 // value and not the order in the file.
                 row.barcodes.Sort((x, y) => x.order.CompareTo(y.order));
 
-                int BarcodeCounter = 0;
-
                 foreach (EtLogModel.LDataFieldBase barcode in row.barcodes)
                 {
                     dynamic barcodeField = Convert.ChangeType(barcode, barcode.GetType());
-                    
-                    BarcodeCounter++;
 
-                    // The AI is appended before the empty check, so an empty AI in any row stops
-                    // the whole page.
-                    barcodeString += (string)barcodeField.iz;
-
+                    // An empty AI in any row stops the whole page.
                     if (string.IsNullOrEmpty(barcodeField.iz))
                         throw new ArgumentNullException(string.Format("Empty AI found. Source:{0}, value:{1}",barcodeField.source, barcodeField.value));
 
@@ -149,9 +139,9 @@ namespace SelneVio
 
                 }
                     // The device DPI lets the barcode image be sized in printer pixels.
-                    int h = (int)e.Graphics.DpiX;
-                    int v = (int)e.Graphics.DpiY;
-                    using (var barcodeImage = ILiMBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, h, v, row.type))
+                    int dpiX = (int)e.Graphics.DpiX;
+                    int dpiY = (int)e.Graphics.DpiY;
+                    using (var barcodeImage = ILiMBarcoder.Barcoder.GetImage(barcodeData, row.module, row.height, dpiX, dpiY, row.type))
                     if (barcodeImage != null)
                     {
                         float xPosition = 0;
@@ -162,9 +152,9 @@ namespace SelneVio
                                 break;
                             // The pixel width is converted to millimetres using the device DPI.
                             // Integer division by 2 drops half a pixel on odd widths.
-                            case EtLogModel.AlignX.center: xPosition = StartX + PageWidhtInOnePrint / 2f - (barcodeImage.Width / 2 / e.Graphics.DpiX * 25.4f);
+                            case EtLogModel.AlignX.center: xPosition = StartX + LabelWidth / 2f - (barcodeImage.Width / 2 / e.Graphics.DpiX * 25.4f);
                                 break;
-                            case EtLogModel.AlignX.right : xPosition = StartX + PageWidhtInOnePrint - barcodeImage.Width / e.Graphics.DpiX * 25.4f;
+                            case EtLogModel.AlignX.right : xPosition = StartX + LabelWidth - barcodeImage.Width / e.Graphics.DpiX * 25.4f;
                                 break;
                             default: xPosition = row.position.X + StartX;
                                 break;
@@ -175,7 +165,7 @@ namespace SelneVio
                         // point for page units.
                         e.Graphics.DrawImage(barcodeImage, xPosition, row.position.Y + StartY, barcodeImage.Width / e.Graphics.DpiX * 25.4f, barcodeImage.Height / e.Graphics.DpiY * 25.4f);
 
-                        if (xPosition + (float)barcodeImage.Width / e.Graphics.DpiX * 25.4f + HardMarginY > StartX + PageWidhtInOnePrint)
+                        if (xPosition + barcodeImage.Width / e.Graphics.DpiX * 25.4f + HardMarginY > StartX + LabelWidth)
                             throw new EtLogException("Barcode too large.");
 
                         if (row.barcodelabel.visible)
@@ -187,7 +177,7 @@ namespace SelneVio
                             // The same pixel-to-millimetre conversion as above; the caption is
                             // centred under the barcode and placed row.height below the barcode's
                             // top.
-                            float barcodeWidth = (float)barcodeImage.Width / (e.Graphics.DpiX / 25.4f);
+                            float barcodeWidth = barcodeImage.Width / (e.Graphics.DpiX / 25.4f);
 
                             DrawText(e.Graphics, keyvalueString, barcodeFont, Drawing.Brushes.Black, new PointF(xPosition + barcodeWidth / 2f - stringsSize.Width / 2f, row.position.Y + StartY + row.height));
                         }
@@ -199,24 +189,24 @@ namespace SelneVio
                 // An exact type match is used, so subclasses of LLine or LRectangle are not drawn.
                 if (graph.GetType().Equals(typeof(EtLogModel.LLine)))
                 {
-                    EtLogModel.LLine l = (EtLogModel.LLine)graph as EtLogModel.LLine;
+                    EtLogModel.LLine l = graph as EtLogModel.LLine;
                     e.Graphics.DrawLine(new Drawing.Pen(Brushes.Black, l.linewidth), new PointF(l.start.X + StartX, l.start.Y + StartY), new PointF(l.end.X + StartX, l.end.Y + StartY));
                 }
 
                 if (graph.GetType().Equals(typeof(EtLogModel.LRectangle)))
                 {
-                    EtLogModel.LRectangle r = (EtLogModel.LRectangle)graph as EtLogModel.LRectangle;
+                    EtLogModel.LRectangle r = graph as EtLogModel.LRectangle;
                     e.Graphics.DrawRectangle(new Drawing.Pen(Brushes.Black, r.linewidth), r.leftupper.X + StartX, r.leftupper.Y + StartY, r.dimensions.X, r.dimensions.Y);
                 }
             }
 
             if (this.CurrentTemplate.qrcode != null)
             {
-                int h = (int)e.Graphics.DpiX;
-                int v = (int)e.Graphics.DpiY;
+                int dpiX = (int)e.Graphics.DpiX;
+                int dpiY = (int)e.Graphics.DpiY;
                 // The QR size from the template is in millimetres and is turned into pixels. For
                 // example, 20 mm at 300 DPI gives round(300/25.4*20) = 236 px.
-                var qrImage = GetImage((int)Math.Round(h / 25.4f * this.CurrentTemplate.qrcode.size), (int)Math.Round(v / 25.4f * this.CurrentTemplate.qrcode.size), h, v);
+                var qrImage = GetImage((int)Math.Round(dpiX / 25.4f * this.CurrentTemplate.qrcode.size), (int)Math.Round(dpiY / 25.4f * this.CurrentTemplate.qrcode.size), dpiX, dpiY);
 
                 float xPosition = 0;
                 switch (this.CurrentTemplate.qrcode.align)
@@ -225,10 +215,10 @@ namespace SelneVio
                         xPosition = StartX;
                         break;
                     case EtLogModel.AlignX.center:
-                        xPosition = StartX + PageWidhtInOnePrint / 2f - (qrImage.Width / 2 / e.Graphics.DpiX * 25.4f);
+                        xPosition = StartX + LabelWidth / 2f - (qrImage.Width / 2 / e.Graphics.DpiX * 25.4f);
                         break;
                     case EtLogModel.AlignX.right:
-                        xPosition = StartX + PageWidhtInOnePrint - qrImage.Width / e.Graphics.DpiX * 25.4f;
+                        xPosition = StartX + LabelWidth - qrImage.Width / e.Graphics.DpiX * 25.4f;
                         break;
                     default:
                         xPosition = this.CurrentTemplate.qrcode.position.X + StartX;
@@ -295,7 +285,7 @@ namespace SelneVio
                                Height = height,
                                Width = width
                            },
-                           Renderer = Activator.CreateInstance(typeof(ZXing.Rendering.BitmapRenderer)) as ZXing.Rendering.IBarcodeRenderer<Drawing.Bitmap>
+                           Renderer = new ZXing.Rendering.BitmapRenderer()
                        };
 
             
@@ -415,7 +405,7 @@ namespace SelneVio
             {
                 // The template's millimetres are converted to hundredths of an inch. For example,
                 // 100 mm becomes 100/25.4*100 = 393.
-                this.CurrentPaperSize = new Printing.PaperSize("Custom",(int)((float)CurrentTemplate.pagesetup.width / 25.4f * 100f), (int)((float)CurrentTemplate.pagesetup.height/25.4f * 100f)); 
+                this.CurrentPaperSize = new Printing.PaperSize("Custom",(int)(CurrentTemplate.pagesetup.width / 25.4f * 100f), (int)(CurrentTemplate.pagesetup.height/25.4f * 100f)); 
             }
             else
             {
@@ -490,11 +480,7 @@ namespace SelneVio
                         result = this.GetDescriptionValue(dataField, ProductIndex);
                 }
 
-                string wholeValue = (string)result;
-
-                wholeValue = FieldSubstring(wholeValue, dataField.substring.start, dataField.substring.length, dataField.substring.usespace);
-
-                return wholeValue;
+                return FieldSubstring(result, dataField.substring.start, dataField.substring.length, dataField.substring.usespace);
             }
             catch (Exception)
             {
