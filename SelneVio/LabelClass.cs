@@ -308,43 +308,43 @@ namespace SelneVio
         private string ToQRString()
         {
             string result = string.Empty;
-            string s = string.Empty;
-            string v = string.Empty;
+            string keys = string.Empty;
+            string values = string.Empty;
             int offset = 0;
 
             foreach (var ai in AIs)
             {
-                s += string.IsNullOrEmpty(s) ? "" : ",";
+                keys += string.IsNullOrEmpty(keys) ? "" : ",";
                 // Only in the label-level group is key "00" written as "0"; product keys are
                 // written unchanged.
-                s += ai.Key == "00" ? "0": ai.Key;
-                s += ",";
-                s += offset.ToString();
+                keys += ai.Key == "00" ? "0": ai.Key;
+                keys += ",";
+                keys += offset.ToString();
 
-                v += ai.Value;
+                values += ai.Value;
                 offset += ai.Value.Length;
             }
 
-            result += string.Format("{0}#{1}#{2}", s, v.Length, v);
+            result += string.Format("{0}#{1}#{2}", keys, values.Length, values);
 
             foreach (var product in Products)
             {
-                s = string.Empty;
-                v = string.Empty;
+                keys = string.Empty;
+                values = string.Empty;
                 offset = 0;
 
                 foreach (var ai in product.AIs)
                 {
-                    s += string.IsNullOrEmpty(s) ? "" : ",";
-                    s += ai.Key;
-                    s += ",";
-                    s += offset.ToString();
+                    keys += string.IsNullOrEmpty(keys) ? "" : ",";
+                    keys += ai.Key;
+                    keys += ",";
+                    keys += offset.ToString();
 
-                    v += ai.Value;
+                    values += ai.Value;
                     offset += ai.Value.Length;
                 }
 
-                result += string.Format("{0}#{1}#{2}", s, v.Length, v);
+                result += string.Format("{0}#{1}#{2}", keys, values.Length, values);
 
             }
             
