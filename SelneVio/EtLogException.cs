@@ -4,26 +4,26 @@ using System.Xml.Serialization;
 namespace SelneVio
 {
     /// <summary>
-    /// EtLog例外クラス
+    /// The exception of EtLog's label printing.
     /// </summary>
     public class EtLogException : Exception
     {
         /// <summary>
-        /// コンストラクタ
+        /// Constructor.
         /// </summary>
         public EtLogException() { }
 
         /// <summary>
-        /// コンストラクタ
+        /// Constructor.
         /// </summary>
-        /// <param name="message">エラーメッセージ</param>
+        /// <param name="message">The error message.</param>
         public EtLogException(string message) : base(message) { }
 
         /// <summary>
-        /// コンストラクタ
+        /// Constructor.
         /// </summary>
-        /// <param name="message">エラーメッセージ</param>
-        /// <param name="inner">ラップする例外</param>
+        /// <param name="message">The error message.</param>
+        /// <param name="inner">The exception that it wraps.</param>
         public EtLogException(string message, Exception inner) : base(message, inner) { }
     }
 }
