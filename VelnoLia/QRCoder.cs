@@ -10,14 +10,9 @@ namespace VelnoLia
 {
 	public class QRCoder
 	{
-		/// <summary>
-		/// Created through Activator on each call, so the type needs a public parameterless
-		/// constructor.
-		/// </summary>
-		private static Type Renderer = typeof(BitmapRenderer);
         public static System.Drawing.Image GetImage(Dictionary<string, string> CodeList, int Height, int Width, int DpiX, int DpiY)
         {
-            BarcodeWriter barKode = new BarcodeWriter
+            BarcodeWriter writer = new BarcodeWriter
             {
                 Format = BarcodeFormat.QR_CODE,
                 Options = new EncodingOptions
@@ -25,17 +20,17 @@ namespace VelnoLia
                     Height = Height,
                     Width = Width
                 },
-                Renderer = (IBarcodeRenderer<Bitmap>)Activator.CreateInstance(Renderer)
+                Renderer = new BitmapRenderer()
             };
-            MixUnit BarCode = new MixUnit { Items = { CodeList } };
+            MixUnit mixUnit = new MixUnit { Items = { CodeList } };
             // The writer encodes the MixUnit's QR text, so the code list is its one record. The
             // result is copied into a new Bitmap before the resolution is set.
-            Bitmap MQRCode;
-            using (Bitmap written = barKode.Write(BarCode.ToQRString()))
-                MQRCode = new Bitmap(written);
+            Bitmap image;
+            using (Bitmap written = writer.Write(mixUnit.ToQRString()))
+                image = new Bitmap(written);
             // DPI changes only print metadata; pixel size stays at Width by Height.
-            MQRCode.SetResolution(DpiX, DpiY);
-            return MQRCode;
+            image.SetResolution(DpiX, DpiY);
+            return image;
         }
 	}
 }
