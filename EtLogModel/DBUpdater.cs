@@ -40,6 +40,8 @@ namespace EtLogModel
                 string sqlCheckTable = "SELECT count(name) FROM sqlite_master WHERE type='table' AND name=@name;";
                 string sqlTable = string.Format("PRAGMA table_info([{0}]);", TableName);
                 List<RecordInfo> myHeaders = new List<RecordInfo>();
+                // The columns that the model class asks for, without its navigation properties.
+                List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().Where(p => !p.GetGetMethod().IsVirtual).ToList();
 
                 using (var cn = new System.Data.SQLite.SQLiteConnection(string.Format("data source={0}/EtLog.db", TaltaLin.Config.Get("AppPath"))))
                 {
@@ -60,7 +62,6 @@ namespace EtLogModel
                         var sKeyList = sample.EntitySet.ElementType.KeyMembers.Select(k => k.Name).Concat(new string[] { "id" }); //MÓJ CELOWY HACK - DOPISZĘ ID DO KLUCZY
 
                         string sFieldList = string.Empty;
-                        List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().Where(p => !p.GetGetMethod().IsVirtual).ToList();
                         foreach (System.Reflection.PropertyInfo prop in properties)
                         {
                             // For a generic type such as Nullable<int>, the first type argument is
@@ -107,8 +108,6 @@ namespace EtLogModel
                         }
                         reader.Close();
                         cmd.Dispose();
-
-                        List<System.Reflection.PropertyInfo> properties = Type.GetType("EtLogModel." + TableName).GetProperties().Where(p => !p.GetGetMethod().IsVirtual).ToList();
 
                         foreach (System.Reflection.PropertyInfo prop in properties)
                         {
